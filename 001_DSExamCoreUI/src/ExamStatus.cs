@@ -1,0 +1,17 @@
+namespace DSExamCoreUI
+{
+    /// <summary>
+    /// Member order follows the exam flow from welcome to downloaded.
+    /// </summary>
+    enum ExamStatus
+    {
+        welcome,
+        upload,
+        profileImported,
+        restart,
+        started,
+        summary,
+        submitted,
+        downloaded
+    }
+}
