@@ -528,6 +528,7 @@ namespace DSExamCoreUI
             this.Btn_restartExm.Text = "Restart DraftSight to Start Exam for New Users";
             this.Btn_restartExm.UseVisualStyleBackColor = false;
             this.Btn_restartExm.Visible = false;
+            this.Btn_restartExm.Click += new System.EventHandler(this.Btn_restartExm_Click);
             // 
             // Panel_Start
             // 

@@ -15,6 +15,8 @@ using Path = System.IO.Path;
 using File = System.IO.File;
 using Clipboard = System.Windows.Forms.Clipboard;
 using Font = System.Drawing.Font;
+using Color = System.Drawing.Color;
+using Point = System.Drawing.Point;
 using System.Diagnostics;
 using DraftSight.Interop.dsAutomation;
 using DSExamCoreUI.Properties;
@@ -458,9 +460,9 @@ namespace DSExamCoreUI
                 pnl_printWarning.Visible = false;
                 int status = (int)ExamStatus.started;
                 // The status is written twice. The value that persists is restart when
-                // applications were reinitialized, otherwise profileModified.
+                // applications were reinitialized, otherwise profileImported.
                 strtCoreCls.SetNdSaveAppSettingProp("ExamStatus", status.ToString(), false);
-                status = reinitializeApps ? (int)ExamStatus.restart : (int)ExamStatus.profileModified;
+                status = reinitializeApps ? (int)ExamStatus.restart : (int)ExamStatus.profileImported;
                 strtCoreCls.SetNdSaveAppSettingProp("ExamStatus", status.ToString(), false); // if modified application are there not required to restart, resume exam instructions will be displayed
 
                 // Without reinitialization the restart panel is shown and the questions are not
@@ -899,7 +901,7 @@ namespace DSExamCoreUI
                 //File Downloaded succesfully
                 DltTempFilesNdDisponseImg();
                 Btn_Download.Enabled = false;
-                int status = (int)ExamStatus.post;
+                int status = (int)ExamStatus.downloaded;
                 // The path is split into folder and file name. Copy copies only the folder.
                 ResultFilePathTextBox.Text = Path.GetDirectoryName(zipPath);
                 ResultFileNameTextBox.Text = Path.GetFileName(zipPath);

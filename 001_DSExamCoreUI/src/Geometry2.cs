@@ -5,7 +5,6 @@ using System.Linq;
 namespace DSExamCoreUI
 {
     using DraftSight.Interop.dsAutomation;
-    using DSExamCoreUI.Setup;
 
     class Geometry2 : QuestionParent
     {

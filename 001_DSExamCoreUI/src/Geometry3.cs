@@ -351,7 +351,7 @@ namespace DSExamCoreUI
                             // matches.
                             if (ans?.IndexOf("default", StringComparison.OrdinalIgnoreCase) >= 0)
                             {
-                                val = (int)dsLineWeight_e.dsLnWt_ByDefault;
+                                val = (int)dsLineWeight_e.dsLnWt_ByLwDefault;
                             }
                             else if (ans?.IndexOf("block", StringComparison.OrdinalIgnoreCase) >= 0)
                             {
@@ -549,7 +549,7 @@ namespace DSExamCoreUI
                         int val = -4;
                         if (ans?.IndexOf("default", StringComparison.OrdinalIgnoreCase) >= 0)
                         {
-                            val = (int)dsLineWeight_e.dsLnWt_ByDefault;
+                            val = (int)dsLineWeight_e.dsLnWt_ByLwDefault;
                         }
                         else if (ans?.IndexOf("block", StringComparison.OrdinalIgnoreCase) >= 0)
                         {
@@ -629,7 +629,7 @@ namespace DSExamCoreUI
                         int val = -4;
                         if (ans?.IndexOf("default", StringComparison.OrdinalIgnoreCase) >= 0)
                         {
-                            val = (int)dsLineWeight_e.dsLnWt_ByDefault;
+                            val = (int)dsLineWeight_e.dsLnWt_ByLwDefault;
                         }
                         else if (ans?.IndexOf("block", StringComparison.OrdinalIgnoreCase) >= 0)
                         {

@@ -1,6 +1,5 @@
 using System;
 using DraftSight.Interop.dsAutomation;
-using static DSExamCoreUI.Utility;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -43,7 +42,7 @@ namespace DSExamCoreUI
                     var firstStep = sub.steps[0];
                     var customData = sub.SpecObjAttribute;
                     var id = sub.id;
-                    var isDependent = Utility.CheckSubPart(id);
+                    var isDependent = CheckSubPart(id);
 
                     // A dependent subpart is graded only when the subpart just before it passed.
                     // Otherwise its result stays false.

@@ -66,7 +66,7 @@ namespace DSExamCoreUI
 
                         if (printFileExists == false)
                         {
-                            Logger.Log("PrintConfig Validation: Print config File Not Found", LogAsError: true);
+                            Logger.Log("PrintConfig Validation: Print config File Not Found", isEncrypted: true);
                             Logger.Log("---------------------------------------------------------------");
                             // Returns from the whole method, so no later validation is scored and
                             // no later response item gets its IsCorrect set.
@@ -144,7 +144,7 @@ namespace DSExamCoreUI
         {
             var printerNode = printConfigNode.SelectSingleNode("Printer");
             string printerName = printerNode.Attributes["Name"]?.Value;
-            Logger.Log("Printer Check: Printer Name : " + printerName.ToLowerInvariant() + " ", LogAsError: true);
+            Logger.Log("Printer Check: Printer Name : " + printerName.ToLowerInvariant() + " ", isEncrypted: true);
             if (printerName.ToLowerInvariant() == answer.ToLowerInvariant())
             {
                 return true;
@@ -155,7 +155,7 @@ namespace DSExamCoreUI
         {
             var paperNode = printConfigNode.SelectSingleNode("Paper");
             string paperType = paperNode.Attributes["Name"]?.Value;
-            Logger.Log("Paper Check: Paper Size : " + paperType.ToLowerInvariant(), LogAsError: true);
+            Logger.Log("Paper Check: Paper Size : " + paperType.ToLowerInvariant(), isEncrypted: true);
             if (paperType.ToLowerInvariant() == answer.ToLowerInvariant())
             {
                 return true;
@@ -183,7 +183,7 @@ namespace DSExamCoreUI
             {
                 orientationVal = rotationVal == 1 ? "Landscape" : "Portrait";
             }
-            Logger.Log("Orientation Check: Orientation Value :" + orientationVal.ToLowerInvariant(), LogAsError: true);
+            Logger.Log("Orientation Check: Orientation Value :" + orientationVal.ToLowerInvariant(), isEncrypted: true);
             if (orientationVal != null)
                 if (orientationVal.ToLowerInvariant() == answer.ToLowerInvariant())
                 {
@@ -222,7 +222,7 @@ namespace DSExamCoreUI
                     break;
 
             }
-            Logger.Log("Range Check: Range Value :" + rangeValue.ToLowerInvariant(), LogAsError: true);
+            Logger.Log("Range Check: Range Value :" + rangeValue.ToLowerInvariant(), isEncrypted: true);
             if (rangeValue.ToLowerInvariant() == answer.ToLowerInvariant())
             {
                 return true;
@@ -237,7 +237,7 @@ namespace DSExamCoreUI
             // The answer is expected as "numerator:denominator". For example, "1:50" matches a
             // stored Numerator 1 and Denominator 50, each within 0.001.
             string[] scaleVal = answer.Split(':');
-            Logger.Log($"Scale Check: Scale :({scaleNumerator}:{scaleDenominator}) ", LogAsError: true);
+            Logger.Log($"Scale Check: Scale :({scaleNumerator}:{scaleDenominator}) ", isEncrypted: true);
             if (Math.Abs(scaleNumerator - double.Parse(scaleVal[0])) <= diffConstant && Math.Abs(scaleDenominator - double.Parse(scaleVal[1])) <= diffConstant)
             {
 
@@ -250,7 +250,7 @@ namespace DSExamCoreUI
             var offsetNode = printConfigNode.SelectSingleNode("Offset");
             double xVal = double.Parse(offsetNode.Attributes["x"]?.Value);
             double yVal = double.Parse(offsetNode.Attributes["y"]?.Value);
-            Logger.Log($"Offset Check: X Value :{xVal} Y Value :{yVal} in mm", LogAsError: true);
+            Logger.Log($"Offset Check: X Value :{xVal} Y Value :{yVal} in mm", isEncrypted: true);
             // Each answer step is found by whether it contains X or Y in any case. A step that
             // contains both letters counts as both.
             var indexOfX = Array.FindIndex(answerArr, (str) => { return str.ToUpperInvariant().Contains("X"); });
@@ -286,10 +286,10 @@ namespace DSExamCoreUI
         {
             var configPath = UtilityFnctns.GetInstance(dsApp).GetConfigPath(fileName);
 
-            Logger.Log("PrintConfig Validation: Print Config File Path :" + configPath, LogAsError: true);
+            Logger.Log("PrintConfig Validation: Print Config File Path :" + configPath, isEncrypted: true);
             if (File.Exists(configPath))
             {
-                Logger.Log("PrintConfig Validation: Print Config File found", LogAsError: true);
+                Logger.Log("PrintConfig Validation: Print Config File found", isEncrypted: true);
                 XmlDocument printDoc = new XmlDocument();
                 // No resolver is set, so the load never fetches external DTDs or entities.
                 printDoc.XmlResolver = null;
@@ -319,7 +319,7 @@ namespace DSExamCoreUI
             }
             else
             {
-                Logger.Log("Print Configuration Validation:Config.Map File Not Found", LogAsError: true);
+                Logger.Log("Print Configuration Validation:Config.Map File Not Found", isEncrypted: true);
                 return "";
             }
             string configFileNameWithoutExt = Path.GetFileNameWithoutExtension(filename);
@@ -342,7 +342,7 @@ namespace DSExamCoreUI
         {
             var mapFileName = "config.map";
             UtilityFnctns.GetInstance(dsApp).GetPrintSettPath(out string printConfigFolderPath);
-            Logger.Log("ActiveCFG Check: Print Config Folder Path :" + printConfigFolderPath, LogAsError: true);
+            Logger.Log("ActiveCFG Check: Print Config Folder Path :" + printConfigFolderPath, isEncrypted: true);
             if (!string.IsNullOrEmpty(printConfigFolderPath))
             {
                 // config.map is found by scanning the folder and comparing names ignoring case,
@@ -351,7 +351,7 @@ namespace DSExamCoreUI
                 {
                     if (mapFileName.ToLower() == Path.GetFileName(printCfgTempFile).ToLower())
                     {
-                        Logger.Log("ActiveCFG Check: Config.map File Found", LogAsError: true);
+                        Logger.Log("ActiveCFG Check: Config.map File Found", isEncrypted: true);
                         XmlDocument printConfigMapDoc = new XmlDocument();
                         printConfigMapDoc.XmlResolver = null;
                         printConfigMapDoc.Load(printCfgTempFile);
@@ -363,12 +363,12 @@ namespace DSExamCoreUI
                             {
                                 XmlNode mappingNode = mapNodeList[i];
                                 string sheetNameValFromConfigMap = mappingNode.Attributes["Sheet"]?.Value;
-                                Logger.Log("ActiveCFG Check: Check For Sheet Name :" + sheetNameValFromConfigMap.ToLowerInvariant(), LogAsError: true);
+                                Logger.Log("ActiveCFG Check: Check For Sheet Name :" + sheetNameValFromConfigMap.ToLowerInvariant(), isEncrypted: true);
 
                                 if (sheetNameValFromConfigMap.ToLowerInvariant() == sheetName.ToLowerInvariant())
                                 {
                                     string activeCFG = mappingNode.Attributes["Config"]?.Value;
-                                    Logger.Log("ActiveCFG Check: Active CFG Name :" + activeCFG.ToLowerInvariant(), LogAsError: true);
+                                    Logger.Log("ActiveCFG Check: Active CFG Name :" + activeCFG.ToLowerInvariant(), isEncrypted: true);
 
                                     if (activeCFG.ToLowerInvariant() == answer.ToLowerInvariant())
                                     {
@@ -382,7 +382,7 @@ namespace DSExamCoreUI
             }
             else
             {
-                Logger.Log("ActiveCFG Check:Print Config Directory Not Found", LogAsError: true);
+                Logger.Log("ActiveCFG Check:Print Config Directory Not Found", isEncrypted: true);
             }
 
             return false;

@@ -17,6 +17,7 @@ namespace DSExamCoreUI
         DimensionStyleLineOptions dsDimensionStyleLineOptions;
         TextStyleManager dsTextStyleManager;
         Note dsNote;
+        GeneralDimension dimGenObj;
 
         public Question5_Validation(Application app, SplitJSON splitJson)
         {   

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.IO.Compression;
 using System.Web.Script.Serialization;
-using DraftSight.Interop;
+using dsAutomation = DraftSight.Interop.dsAutomation;
 using System.Runtime.CompilerServices;
 
 
