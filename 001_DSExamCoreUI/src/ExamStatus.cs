@@ -8,8 +8,8 @@ namespace DSExamCoreUI
         welcome,
         upload,
         profileImported,
-        restart,
         started,
+        restart,
         summary,
         submitted,
         downloaded

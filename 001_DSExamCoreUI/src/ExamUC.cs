@@ -459,10 +459,10 @@ namespace DSExamCoreUI
             {
                 pnl_printWarning.Visible = false;
                 int status = (int)ExamStatus.started;
-                // The status is written twice. The value that persists is restart when
-                // applications were reinitialized, otherwise profileImported.
+                // The status is written twice. The value that persists is started when the print
+                // settings were equal, otherwise restart, which the restarted host resumes.
                 strtCoreCls.SetNdSaveAppSettingProp("ExamStatus", status.ToString(), false);
-                status = reinitializeApps ? (int)ExamStatus.restart : (int)ExamStatus.profileImported;
+                status = reinitializeApps ? (int)ExamStatus.started : (int)ExamStatus.restart;
                 strtCoreCls.SetNdSaveAppSettingProp("ExamStatus", status.ToString(), false); // if modified application are there not required to restart, resume exam instructions will be displayed
 
                 // Without reinitialization the restart panel is shown and the questions are not

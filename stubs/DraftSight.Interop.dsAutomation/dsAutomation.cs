@@ -38,6 +38,12 @@ namespace DraftSight.Interop.dsAutomation
         bool Disconnect();
     }
 
+    /// <summary>A pane of the host window that holds an add-in's WinForms control.</summary>
+    public interface DockingPane
+    {
+        bool CloseButtonEnabled { get; set; }
+    }
+
     public interface Application
     {
         event ActiveDocumentChangeHandler ActiveDocumentChangeNotify;
@@ -52,6 +58,7 @@ namespace DraftSight.Interop.dsAutomation
         event ApplicationOptionStringChangeHandler ApplicationOptionStringChangeNotify;
 
         void CloseDocument(string fileName, bool saveChanges);
+        DockingPane CreateDockingPane(string title, object control);
         void ExitApplication();
         Document GetActiveDocument();
         Workspace GetActiveWorkspace();
