@@ -17,18 +17,11 @@ namespace DSExamCoreUI.Tests
         private const string ProductCode = "{5B2C7F0E-9D41-4C3A-8E6F-2A1B3C4D5E6F}";
         private const string UninstallEntry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + ProductCode;
 
-        static SetupAndUninstallTests()
+        public SetupAndUninstallTests()
         {
-            // Mono keeps LocalMachine in $MONO_REGISTRY_PATH/LocalMachine, reading the variable once,
-            // when the process first uses the registry (nothing in this process does before these
-            // tests). The stand-in msiexec.exe started by the panel inherits the variable.
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(bin, "registry"));
-
-            // cmd.exe and msiexec.exe are the stand-ins in stubs/WindowsCommands, found on PATH.
-            string root = bin;
-            while (!File.Exists(Path.Combine(root, "DSExamCore.slnx"))) root = Path.GetDirectoryName(root);
-            Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "stubs", "WindowsCommands") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            // Mono's registry (MONO_REGISTRY_PATH, read once per process) and the cmd.exe/msiexec.exe
+            // stand-ins on PATH, which the stand-in msiexec.exe started by the panel inherits.
+            _ = TestEnvironment.Root;
         }
 
         [Fact]
