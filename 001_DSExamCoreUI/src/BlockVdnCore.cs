@@ -222,11 +222,9 @@ namespace DSExamCoreUI
 							List<AttributeInstance> attributeInstances = new List<AttributeInstance>();
 							Array.ForEach(attrInsts, y => { AttributeInstance inst = (AttributeInstance)y; attributeInstances.Add(inst); Logger.Log("BlockInst Attribute Check : Attribute: " + inst.GetName() + " and Value: " + inst?.Value + " for block " + blockName,true); });
 							
-							// The loop runs once per attribute instance on the block, and
-							// AttrArr[i] is read at the same index, so AttrArr must have at least
-							// that many entries. Each entry must contain a colon, or
-							// mandatoryAttr[1] is out of range.
-							for (int i = 0; i < attrInsts.Length; i++)
+							// Each listed attribute must be on the instance with that value. Each
+							// entry must contain a colon, or mandatoryAttr[1] is out of range.
+							for (int i = 0; i < AttrArr.Length; i++)
 							{
 								string[] mandatoryAttr = AttrArr[i].Split(':');
 								var mandAtribute = mandatoryAttr[0].Trim();

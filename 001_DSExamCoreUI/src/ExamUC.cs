@@ -923,8 +923,8 @@ namespace DSExamCoreUI
             try
             {              
                 // Images are disposed before DeleteAllTempFiles runs so their files are no longer
-                // held open. The picture box reference is dropped because its image is one of the
-                // disposed ones.
+                // held open. The picture boxes drop them, because their images are the disposed
+                // ones (Mono still paints a removed tab page's picture box).
                 if (lstofImagesNdPth != null && lstofImagesNdPth.Count > 0)
                 {
                     foreach (var item in lstofImagesNdPth)
@@ -937,6 +937,7 @@ namespace DSExamCoreUI
                 {
                     picBox_ques.Image = null;
                 }
+                foreach (TabPage tab in tabControl_image.TabPages) tab.Controls.OfType<PictureBox>().ToList().ForEach(pb => pb.Image = null);
                 tabControl_image.TabPages.Clear();
                 // Returns the temp-file deletion result. Any exception returns false.
                 return strtCoreCls.DeleteAllTempFiles();
@@ -1107,8 +1108,8 @@ namespace DSExamCoreUI
                     ControlOnStart();
                     UpdateRadioButtons(strtCoreCls.noOfQuestion); 
                     SetActiveQNdRBtnClr();
-                    // activeCheckedRBtn comes from CurrQue via SetActiveQNdRBtnClr, so CurrQue
-                    // must name an existing question here.
+                    // activeCheckedRBtn comes from CurrQue via SetActiveQNdRBtnClr, or is the first
+                    // question when none was chosen yet (restarted before the questions).
                     InvokeRBtnEvent(activeCheckedRBtn);                   
                 }
                 else if (exmStatus == ExamStatus.summary)
@@ -1153,6 +1154,7 @@ namespace DSExamCoreUI
             // CurrQue is the 1-based number as text. After submission it is "-1" and matches no
             // button.
             string QueID = strtCoreCls.GetAppSettingpro("CurrQue",false);
+            activeCheckedRBtn = QuestionRBtn[0];
             foreach (RadioButton rbtn in QuestionRBtn)
             {
                 if (rbtn.Text == QueID)

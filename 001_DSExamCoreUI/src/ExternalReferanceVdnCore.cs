@@ -203,7 +203,7 @@ namespace DSExamCoreUI
                 Logger.Log("ExRef Type Check: ExRef Type :"+refType.ToString(), true);
                 // The step value is searched for inside the enum name, ignoring case. The full
                 // name does not have to equal it.
-                if (refType.ToString().IndexOf(Type,StringComparison.OrdinalIgnoreCase) > 0)
+                if (refType.ToString().IndexOf(Type,StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     return true;
                 }

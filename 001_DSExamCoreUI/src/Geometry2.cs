@@ -22,11 +22,13 @@ namespace DSExamCoreUI
         {
             dsApp = app;
             splitJsonObj = splitJSON;
+            // The question's drawing may not be open yet (none is while the paper is uploaded):
+            // InitializeAllPointers sets these from it when the question is opened.
             dsDoc = app.GetActiveDocument();
-            dsSelectionManager = dsDoc.GetSelectionManager();
-            dsSelectionFilter = dsSelectionManager.GetSelectionFilter();
-            dsModel = dsDoc.GetModel();
-            dsSketchManager = dsModel.GetSketchManager();
+            dsSelectionManager = dsDoc?.GetSelectionManager();
+            dsSelectionFilter = dsSelectionManager?.GetSelectionFilter();
+            dsModel = dsDoc?.GetModel();
+            dsSketchManager = dsModel?.GetSketchManager();
             eh = dsApp.GetEntityHelper();
             dsMathUtility = dsApp.GetMathUtility();
         }
@@ -123,7 +125,7 @@ namespace DSExamCoreUI
                 roofside = attrDetails[0].Trim();
                 roofdist = attrDetails[1].Trim();
             }
-            double Refx = 0, Refy = 0;
+            double Refx = 0, Refy = double.MinValue;
             double TreeDia = double.Parse(dia);
             double Xdist = double.Parse(dist_);
             double Ydist = double.Parse(roofdist);

@@ -17,11 +17,13 @@ namespace DSExamCoreUI
         {
             this.dsApp = app;
             this.splitJsonObj = splitJSON;
+            // The question's drawing may not be open yet (none is while the paper is uploaded):
+            // InitializeAllPointers sets these from it when the question is opened.
             this.dsDoc = app.GetActiveDocument();
-            this.dsSelectionManager = this.dsDoc.GetSelectionManager();
-            this.dsSelectionFilter = this.dsSelectionManager.GetSelectionFilter();
-            this.dsModel = this.dsDoc.GetModel();
-            this.dsSketchManager = this.dsModel.GetSketchManager();
+            this.dsSelectionManager = this.dsDoc?.GetSelectionManager();
+            this.dsSelectionFilter = this.dsSelectionManager?.GetSelectionFilter();
+            this.dsModel = this.dsDoc?.GetModel();
+            this.dsSketchManager = this.dsModel?.GetSketchManager();
             this.eh = this.dsApp.GetEntityHelper();
             this.dsMathUtility = this.dsApp.GetMathUtility();
 

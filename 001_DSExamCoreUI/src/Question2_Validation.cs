@@ -79,7 +79,7 @@ namespace DSExamCoreUI
 
                                     if (portProfileIndex > 0)
                                     {
-                                        checkCorrectAnswer[portProfileIndex + 1] = CheckForOrdinateDimension(customData);
+                                        checkCorrectAnswer[subIndex] = CheckForOrdinateDimension(customData);
                                     }
 
                                     //check ordinate dimension on hole
@@ -88,7 +88,7 @@ namespace DSExamCoreUI
 
                                     if (holeIndex > 0)
                                     {
-                                        checkCorrectAnswer[subIndex] = CheckOrdDimOnHole(sub.steps[subIndex + 2].Trim().ToLower());
+                                        checkCorrectAnswer[subIndex] = CheckOrdDimOnHole(sub.steps[holeIndex + 1].Trim().ToLower());
                                     }
                                     else
                                     {
@@ -187,12 +187,12 @@ namespace DSExamCoreUI
                         break;
                     case "left":
                         dsMathUtility.CreateLine(portCrnrPts[0].X, portCrnrPts[0].Y, portCrnrPts[0].Z,
-                                          portCrnrPts[3].X, portCrnrPts[3].Y, portCrnrPts[3].Z,
+                                          portCrnrPts[2].X, portCrnrPts[2].Y, portCrnrPts[2].Z,
                                           dsMathLineType_e.dsMathLineType_Bounded).GetDirection(out dsMathVector);
                         break;
                     case "right":
                         dsMathUtility.CreateLine(portCrnrPts[1].X, portCrnrPts[1].Y, portCrnrPts[1].Z,
-                                           portCrnrPts[2].X, portCrnrPts[2].Y, portCrnrPts[2].Z,
+                                           portCrnrPts[3].X, portCrnrPts[3].Y, portCrnrPts[3].Z,
                                             dsMathLineType_e.dsMathLineType_Bounded).GetDirection(out dsMathVector);
                         break;
                 }
@@ -465,11 +465,11 @@ namespace DSExamCoreUI
                     isOrdDimOnAHole = ODHoleCheck(centerPtsArray[1].X, 
                         centerPtsArray[1].Y, centerPtsArray[1].Z);
                     break;
-                case "bottomright":
+                case "bottomleft":
                     isOrdDimOnAHole = ODHoleCheck(centerPtsArray[2].X, 
                         centerPtsArray[2].Y, centerPtsArray[2].Z);
                     break;
-                case "bottomleft":
+                case "bottomright":
                     isOrdDimOnAHole = ODHoleCheck(centerPtsArray[3].X, 
                         centerPtsArray[3].Y, centerPtsArray[3].Z);
                     break;

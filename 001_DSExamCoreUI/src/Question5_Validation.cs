@@ -243,7 +243,7 @@ namespace DSExamCoreUI
 
         /// <summary>
         /// Finds the note tagged with customData and stores it in dsNote. If customData is null or
-        /// nothing is found, dsNote is left as it was.
+        /// nothing is found, dsNote is null.
         /// </summary>
         private void GetNoteOps(string customData)
         {
@@ -251,6 +251,7 @@ namespace DSExamCoreUI
             object[] objList;
 
             object obj = null;
+            dsNote = null;
 
             if (customData != null)
             {
@@ -302,6 +303,7 @@ namespace DSExamCoreUI
         /// </summary>
         private void GetLinDimOps(string customData)
         {
+            linearDimensionOptions = null;
             if (customData != null)
             {
                 object obj = null;
@@ -310,8 +312,8 @@ namespace DSExamCoreUI
 
                 ExpectedObjType = dsObjectType_e.dsRotatedDimensionType;
                 objList = GetObjByCstmData(ExpectedObjType, customData);
-                // When no tagged dimension is found, the method returns before the null log, and
-                // linearDimensionOptions keeps its previous value.
+                // When no tagged dimension is found, the method returns before the null log, with
+                // linearDimensionOptions null.
                 if (objList == null || objList.Length == 0)
                     return;
 
@@ -691,7 +693,7 @@ namespace DSExamCoreUI
         /// </summary>
         private void GetFitOps(string customData)
         {
-
+            dsDimensionStyleFitOptions = null;
             if (customData != null)
             {
                 object obj = null;
@@ -700,8 +702,7 @@ namespace DSExamCoreUI
 
                 ExpectedObjType = dsObjectType_e.dsRotatedDimensionType;
                 objList = GetObjByCstmData(ExpectedObjType, customData);
-                // An empty lookup leaves dsDimensionStyleFitOptions as set by an earlier call,
-                // unless CleanValidationVar has reset it.
+                // An empty lookup leaves dsDimensionStyleFitOptions null.
                 if (objList == null || objList.Length == 0)
                     return;
 
@@ -833,6 +834,7 @@ namespace DSExamCoreUI
         /// </summary>
         private void GetTextOps(string customData)
         {            
+            dsDimensionStyleTextOptions = null;
             if (customData != null)
             {
                 object obj = null;

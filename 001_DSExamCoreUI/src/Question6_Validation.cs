@@ -17,9 +17,6 @@ namespace DSExamCoreUI {
 		public Question6_Validation(DraftSight.Interop.dsAutomation.Application app, SplitJSON splitJson) {
 			dsApp = app;
 			splitJsonObj = splitJson;
-			// dsDoc is passed here as the constructor found it; the validator receives whatever
-			// reference the field holds at this moment.
-			optionValidation = new Options_Validation(app, dsDoc);
 		}
 
 		#endregion Constructors
@@ -91,6 +88,8 @@ namespace DSExamCoreUI {
 			if (dsDoc == null) {
 				return;
 			}
+			// Built here, once InitializeAllPointers has set the document the command options are read from.
+			optionValidation = new Options_Validation(dsApp, dsDoc);
 
 			for (int i = 0; i < splitJsonObj.SplitQuestion.Validation.Length; i++) {
 				Validation validn = splitJsonObj.SplitQuestion.Validation[i];

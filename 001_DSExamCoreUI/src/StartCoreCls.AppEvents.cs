@@ -49,8 +49,8 @@ namespace DSExamCoreUI
         }
 
         /// <summary>
-        /// Records the opened drawing on the current question. An unseen question becomes Seen
-        /// once its drawing is open.
+        /// Records the opened drawing on the current question and follows its dirty state. An
+        /// unseen question becomes Seen once its drawing is open.
         /// </summary>
         private void AddOrUpdateDocument(dsi.Document document, string inputPath, int quesNo)
         {
@@ -64,6 +64,7 @@ namespace DSExamCoreUI
             quesDocData.Name = Path.GetFileName(quesDocData.DocPath);
             quesDocData.QuesNo = quesNo;
             quesDocData.InputDocPath = inputPath;
+            document.ModifyNotify += OnDocumentModified; // the Save & Next button follows the drawing's dirty state
 
             if (currentQuestion.splitJsonObj.Response.ResStatus == ResponseStatus.Unseen)
             {

@@ -21,7 +21,7 @@ namespace DSExamCoreUI
     {
         #region JsonFileHandling
         RootObject rootJsonObj;
-        JavaScriptSerializer serializer;
+        JavaScriptSerializer serializer = new JavaScriptSerializer { MaxJsonLength = int.MaxValue }; // until ReadRootJson sizes it (a submitted exam restored reads Result.json only)
 
         private dsi.Application dsApp;
         private dsi.Document dsDoc;
@@ -637,9 +637,8 @@ namespace DSExamCoreUI
 
                 if (isUploaded)
                 {
-                    // On resume, the split files are read back. Root Questions[i] is paired with
-                    // the i-th file in enumeration order, not with the shuffled index, and the
-                    // list is then re-sorted by QuesIndex to restore display order.
+                    // On resume, the split files are read back, each with the validator of its own
+                    // category, and the list is then re-sorted by QuesIndex to restore display order.
                     var files = GetFilePath(examTempDir, "json", new string[] { "DES" }, new string[] { "Res" });
                     lstOfQuestionObjs = new List<QuestionParent>();
                     for (int i = 0; i < files.Count; i++)
@@ -647,7 +646,7 @@ namespace DSExamCoreUI
                         var file = files[i];
                         var splitJsonObj = GetEncryptedJsonObjFromFile<SplitJSON>(file);
 
-                        QuestionParent quesObj = QuesFactoryCls.GetQuestionObj(rootJsonObj.Questions[i].Category, dsApp, splitJsonObj);
+                        QuestionParent quesObj = QuesFactoryCls.GetQuestionObj(splitJsonObj.SplitQuestion.QuesCategory, dsApp, splitJsonObj);
                         quesObj.SetCustDataList();
                         lstOfQuestionObjs.Add(quesObj);
                     }
@@ -732,6 +731,7 @@ namespace DSExamCoreUI
             if (flag)
             {
                 Logger.Log("Exam Profile Imported");
+                AttachFileWatcherEvent(GetProfilePathFromAppData(profileName)); // as AttachAppEvents does once the profile is there
 
                 if (dsProfileManager.SetActiveProfile(profileName))
                 {
@@ -1250,12 +1250,12 @@ namespace DSExamCoreUI
 
         }
         /// <summary>
-        /// A save outside WIPDwgDir marks the question as never to be validated. SaveTimeStamp is
-        /// updated in every case.
+        /// A save outside WIPDwgDir (the full path, as the host names the file) marks the question
+        /// as never to be validated. SaveTimeStamp is updated in every case.
         /// </summary>
         private void OnFileSavePostHook(string strFileName)
         {
-            if (!Path.GetExtension(strFileName).Equals(".ds$") && !strFileName.StartsWith(WIPDwgDir))
+            if (!Path.GetExtension(strFileName).Equals(".ds$") && !strFileName.StartsWith(Path.GetFullPath(WIPDwgDir)))
             {
                 MessageBox.Show("You are not allowed to Save the drawing at other location. All your changes in the document will be lost. \n This question/document will not be validated.");
                 currentQuestion.QuesDocDataObj.ForcedNoValidation = true;

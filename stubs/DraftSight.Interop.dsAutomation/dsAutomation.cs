@@ -27,6 +27,7 @@ namespace DraftSight.Interop.dsAutomation
     public delegate void ApplicationOptionInt16ChangeHandler(dsApplicationOptionInt16_e option);
     public delegate void ApplicationOptionInt32ChangeHandler(dsApplicationOptionInt32_e option);
     public delegate void ApplicationOptionStringChangeHandler(dsApplicationOptionString_e option);
+    public delegate void ModifyNotifyHandler(bool isDirty);
 
     /// <summary>
     /// What the host calls on the class of an add-in it loads: Connect with its application
@@ -255,6 +256,8 @@ namespace DraftSight.Interop.dsAutomation
 
     public interface Document
     {
+        /// <summary>The drawing became dirty (a change) or clean again (saved).</summary>
+        event ModifyNotifyHandler ModifyNotify;
         void Activate();
         BlockDefinition GetBlockDefinition(string name);
         object GetBlockDefinitions(); // object[] of BlockDefinition
@@ -527,6 +530,7 @@ namespace DraftSight.Interop.dsAutomation
 
     public enum dsApplicationOptionBool_e
     {
+        dsApplicationOptionBool_ShowLineWeight
     }
 
     public enum dsApplicationOptionDouble_e
@@ -564,6 +568,7 @@ namespace DraftSight.Interop.dsAutomation
 
     public enum dsCommandOptionInt16_e
     {
+        dsCommandOptionInt16_PointDisplayMode
     }
 
     public enum dsCommandOptionInt32_e
@@ -590,6 +595,8 @@ namespace DraftSight.Interop.dsAutomation
 
     public enum dsDimensionArrowType_e
     {
+        dsDimensionArrowType_ClosedFilled,
+        dsDimensionArrowType_Dot
     }
 
     public enum dsDimensionCenterMarkDisplay_e

@@ -21,6 +21,8 @@ namespace DraftSightHost
 
         public string PathName { get; private set; }
 
+        public event ModifyNotifyHandler ModifyNotify;
+
         public HostDrawing Drawing
         {
             get => drawing;
@@ -32,10 +34,14 @@ namespace DraftSightHost
             }
         }
 
-        /// <summary>The user's edit of the drawing text: parsed first, so a bad text throws and keeps the old drawing.</summary>
+        /// <summary>
+        /// The user's edit of the drawing text: parsed first, so a bad text throws and keeps the old
+        /// drawing. The drawing takes the new content in place, so its model and managers handed out
+        /// before (as the add-in keeps them) see the edit.
+        /// </summary>
         public void Edit(string text)
         {
-            Drawing = HostDrawing.Parse(text);
+            drawing.TakeOver(HostDrawing.Parse(text));
             MarkDirty();
         }
 
@@ -43,6 +49,7 @@ namespace DraftSightHost
         {
             dirty = true;
             app.OnDocumentsChanged();
+            ModifyNotify?.Invoke(true);
         }
 
         public void Activate() => app.Activate(this);
@@ -71,6 +78,7 @@ namespace DraftSightHost
             catch (IOException) { return dsDocumentSaveError_e.dsDocumentSave_FileLockError; }
             dirty = false;
             app.OnDocumentsChanged();
+            ModifyNotify?.Invoke(false);
             return dsDocumentSaveError_e.dsDocumentSave_Succeeded;
         }
 

@@ -38,6 +38,8 @@ namespace DraftSightHost
                 Directory.CreateDirectory(Path.GetDirectoryName(unnamed));
                 File.WriteAllText(unnamed, "<settings/>");
             }
+            // As in the CAD application's user data, the print settings folder is always there.
+            Directory.CreateDirectory(Path.Combine(root, "Print Settings"));
         }
 
         private string ActiveFile => Path.Combine(root, "active-profile");

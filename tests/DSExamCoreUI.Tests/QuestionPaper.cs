@@ -29,12 +29,12 @@ namespace DSExamCoreUI.Tests
             return shifted.ToString();
         }
 
-        public static Validation Step(string id, int weightage, string steps, string specObjAttribute = null, string specObjAttrType = null)
+        public static Validation Step(string id, int weightage, string steps, string specObjAttribute = null, string specObjAttrType = null, string statement = null)
         {
             return new Validation
             {
                 id = id,
-                statement = "Statement " + id,
+                statement = statement ?? "Statement " + id,
                 substatement = "",
                 weightage = weightage,
                 steps_en = StepsEn(steps.Split(',')),
@@ -86,6 +86,41 @@ namespace DSExamCoreUI.Tests
             }
             return xml.Append("  </group>\n</settings>\n").ToString();
         }
+
+        /// <summary>geometry1: hide the Wall layer (its line is the exam entity WALL1).</summary>
+        public static Questions Walls(string id = "DES-G1", params SupportinfFiles[] images) =>
+            Question(id, "geometry1", "Hide the walls of the house.",
+                new[] { Step("1", 5, "walls,visible,false", "WALL1", "Line", "Hide the layer Wall (Layer Wall: Shown=false).") },
+                new[] { Drawing("Model\nLayer Name=Wall Color=Yellow\nLine Layer=Wall Start=0,0,0 End=100,0,0 CustomData=DraftSightExam:WALL1\n") }.Concat(images).ToArray());
+
+        /// <summary>applicationoptions: set the exam profile's option enblzmwheel to 1.</summary>
+        public static Questions Option(string id = "DES-AO1") =>
+            Question(id, "applicationoptions", "Change an application option.",
+                new[] { Step("1", 5, "applicationoptions,profile,Exam,enblzmwheel,1", statement: "Set the option enblzmwheel to 1 (Tools > Options).") },
+                Drawing("Model\n"));
+
+        /// <summary>The exam profile; printing configuration "1" equals a new host user's print settings.</summary>
+        public static string ExamProfile(string printingConfiguration = "1") =>
+            Profile(new Dictionary<string, string> { ["drawingprintingconfiguration"] = printingConfiguration, ["enblzmwheel"] = "0" });
+
+        /// <summary>A blank PNG of the given colour, for a question's image.</summary>
+        public static SupportinfFiles Png(System.Drawing.Color colour)
+        {
+            using (var bitmap = new System.Drawing.Bitmap(96, 64))
+            using (var png = new MemoryStream())
+            {
+                using (var g = System.Drawing.Graphics.FromImage(bitmap)) g.Clear(colour);
+                bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                return File(".png", png.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The sample paper (tests/data/SamplePaper.zip has session SAMPLE-1): Walls with two
+        /// images and Option, with an exam profile whose print settings equal a new user's.
+        /// </summary>
+        public static string Sample(string path, string sessionId = "SAMPLE-1", string printingConfiguration = "1") =>
+            Zip(path, Paper(sessionId, Walls("DES-G1", Png(System.Drawing.Color.LightSteelBlue), Png(System.Drawing.Color.Khaki)), Option()), ExamProfile(printingConfiguration));
 
         /// <summary>Writes the ZIP: the encrypted paper and the profile; extra entries as given.</summary>
         public static string Zip(string path, RootObject paper, string profileXml, params KeyValuePair<string, string>[] extraEntries)

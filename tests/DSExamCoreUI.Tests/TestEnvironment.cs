@@ -24,6 +24,9 @@ namespace DSExamCoreUI.Tests
             while (!File.Exists(Path.Combine(dir, "DSExamCore.slnx"))) dir = Path.GetDirectoryName(dir);
             RepoRoot = dir;
             Environment.SetEnvironmentVariable("PATH", Path.Combine(RepoRoot, "stubs", "WindowsCommands") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            // The host's working folder, where the panel's C:\DraftSightExam folder of working drawings lies.
+            Directory.CreateDirectory(Path.Combine(Root, "host"));
+            Directory.SetCurrentDirectory(Path.Combine(Root, "host"));
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => { try { Directory.Delete(Root, true); } catch (Exception) { } };
         }
 

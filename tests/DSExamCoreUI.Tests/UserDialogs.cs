@@ -43,6 +43,13 @@ namespace DSExamCoreUI.Tests
             return this;
         }
 
+        /// <summary>Works the next dialog by hand (e.g. the host's Options dialog).</summary>
+        public UserDialogs Do(Action<Form> answer)
+        {
+            answers.Enqueue(answer);
+            return this;
+        }
+
         public UserDialogs Cancel()
         {
             return Click("Cancel");

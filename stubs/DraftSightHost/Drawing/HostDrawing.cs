@@ -88,6 +88,29 @@ namespace DraftSightHost
             return d;
         }
 
+        /// <summary>Takes another drawing's content (an edit of the text) into this drawing, whose model and managers stay.</summary>
+        internal void TakeOver(HostDrawing other)
+        {
+            void Move<T>(List<T> to, List<T> from) where T : HostObject
+            {
+                to.Clear();
+                to.AddRange(from);
+                to.ForEach(o => o.Drawing = this);
+            }
+            Move(Sheets, other.Sheets);
+            Move(Layers.Layers, other.Layers.Layers);
+            Move(DimensionStyles.Styles, other.DimensionStyles.Styles);
+            Move(CoordinateSystems.Systems, other.CoordinateSystems.Systems);
+            Move(Blocks, other.Blocks);
+            Move(References, other.References);
+            Move(Entities, other.Entities);
+            CommandOptions.Clear();
+            foreach (var c in other.CommandOptions) CommandOptions[c.Key] = c.Value;
+            Model.Active = other.Model.Active;
+            Model.AppData.Clear();
+            Model.AppData.AddRange(other.Model.AppData);
+        }
+
         private void Add(HostObject o, HostRecord r)
         {
             switch (o)
