@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DraftSightHost;
 using Xunit;
+using static DSExamCoreUI.Tests.ExamHost;
 using static DSExamCoreUI.Tests.QuestionPaper;
 using File = System.IO.File;
 
@@ -21,27 +22,6 @@ namespace DSExamCoreUI.Tests
         public ExamFlowTests()
         {
             _ = TestEnvironment.Root;
-        }
-
-        /// <summary>A paper of its own session (a downloaded session can't be uploaded again).</summary>
-        internal static string NewPaper(params Questions[] questions) => NewPaper("1", questions);
-
-        internal static string NewPaper(string printingConfiguration, params Questions[] questions)
-        {
-            string session = "T-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            if (questions.Length == 0) questions = new[] { Walls(), Option() };
-            return Zip(Path.Combine(TestEnvironment.Root, session + ".zip"), Paper(session, questions), ExamProfile(printingConfiguration));
-        }
-
-        /// <summary>The candidate's right answer to Walls: the Wall layer hidden.</summary>
-        internal static void HideWalls(ExamHost host) => host.EditDrawing(text => text.Replace("Color=Yellow", "Color=Yellow Shown=false"));
-
-        internal static void Ui(Action<ExamHost> test, string configMap = "<PrintSettings><Configs/></PrintSettings>")
-        {
-            TestEnvironment.OnUiThread(() =>
-            {
-                using (var host = ExamHost.StartNew(configMap)) test(host);
-            });
         }
 
         [Fact]

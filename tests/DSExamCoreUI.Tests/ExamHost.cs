@@ -41,6 +41,15 @@ namespace DSExamCoreUI.Tests
             return Start();
         }
 
+        /// <summary>A new user's host (StartNew) on a UI thread, given to the test and closed after it.</summary>
+        internal static void Ui(Action<ExamHost> test, string configMap = "<PrintSettings><Configs/></PrintSettings>")
+        {
+            TestEnvironment.OnUiThread(() =>
+            {
+                using (var host = StartNew(configMap)) test(host);
+            });
+        }
+
         /// <summary>
         /// Starts the host with the add-in and the given arguments (e.g. "/p", profile). The host
         /// loads the add-in once per process, so a new start in the same test process needs a new

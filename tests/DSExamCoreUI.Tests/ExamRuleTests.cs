@@ -29,7 +29,7 @@ namespace DSExamCoreUI.Tests
             }
             string Path(string name) => System.IO.Path.Combine(TestEnvironment.Root, name + ".zip");
             string profile = ExamProfile();
-            ExamFlowTests.Ui(host =>
+            ExamHost.Ui(host =>
             {
                 Assert.Equal("Files are not valid", Refused(host, Zip(Path("no-profile"), Paper("T-R1", Option()), null)));
                 Assert.Equal("Files are not valid", Refused(host, Zip(Path("two-profiles"), Paper("T-R1", Option()), profile, new KeyValuePair<string, string>("More.xml", profile))));
@@ -91,12 +91,12 @@ namespace DSExamCoreUI.Tests
         [Fact]
         public void SubmitForcesTheValidationOfSavedButUnvalidatedQuestionsAndListsClosedDrawings()
         {
-            ExamFlowTests.Ui(host =>
+            ExamHost.Ui(host =>
             {
-                host.StartExam(ExamFlowTests.NewPaper(Walls(), Option(), Walls("DES-G2")));
+                host.StartExam(NewPaper(Walls(), Option(), Walls("DES-G2")));
                 int walls = host.NumberOf("DES-G1"), closed = host.NumberOf("DES-G2");
                 host.Choose(walls);
-                ExamFlowTests.HideWalls(host);
+                HideWalls(host);
                 host.Run("BLOCKEDIT");
                 host.Click("Btn_SaveNdNext"); // saved, refused
                 host.Run("BLOCKCLOSE");

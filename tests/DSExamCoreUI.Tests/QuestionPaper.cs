@@ -93,6 +93,9 @@ namespace DSExamCoreUI.Tests
                 new[] { Step("1", 5, "walls,visible,false", "WALL1", "Line", "Hide the layer Wall (Layer Wall: Shown=false).") },
                 new[] { Drawing("Model\nLayer Name=Wall Color=Yellow\nLine Layer=Wall Start=0,0,0 End=100,0,0 CustomData=DraftSightExam:WALL1\n") }.Concat(images).ToArray());
 
+        /// <summary>The candidate's right answer to Walls: the Wall layer hidden.</summary>
+        internal static void HideWalls(ExamHost host) => host.EditDrawing(text => text.Replace("Color=Yellow", "Color=Yellow Shown=false"));
+
         /// <summary>applicationoptions: set the exam profile's option enblzmwheel to 1.</summary>
         public static Questions Option(string id = "DES-AO1") =>
             Question(id, "applicationoptions", "Change an application option.",
@@ -121,6 +124,16 @@ namespace DSExamCoreUI.Tests
         /// </summary>
         public static string Sample(string path, string sessionId = "SAMPLE-1", string printingConfiguration = "1") =>
             Zip(path, Paper(sessionId, Walls("DES-G1", Png(System.Drawing.Color.LightSteelBlue), Png(System.Drawing.Color.Khaki)), Option()), ExamProfile(printingConfiguration));
+
+        /// <summary>A paper of its own session (a downloaded session can't be uploaded again).</summary>
+        internal static string NewPaper(params Questions[] questions) => NewPaper("1", questions);
+
+        internal static string NewPaper(string printingConfiguration, params Questions[] questions)
+        {
+            string session = "T-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            if (questions.Length == 0) questions = new[] { Walls(), Option() };
+            return Zip(Path.Combine(TestEnvironment.Root, session + ".zip"), Paper(session, questions), ExamProfile(printingConfiguration));
+        }
 
         /// <summary>Writes the ZIP: the encrypted paper and the profile; extra entries as given.</summary>
         public static string Zip(string path, RootObject paper, string profileXml, params KeyValuePair<string, string>[] extraEntries)

@@ -23,7 +23,7 @@ namespace DSExamCoreUI.Tests
                 form.Show();
                 Application.DoEvents();
 
-                HostDockingPane pane = All(form).OfType<HostDockingPane>().Single();
+                HostDockingPane pane = ExamHost.All(form).OfType<HostDockingPane>().Single();
                 var panel = Assert.IsType<ExamUC>(pane.Content);
                 Assert.True(pane.CloseButtonEnabled, "close button");
                 Control Find(string name) => panel.Controls.Find(name, true).Single();
@@ -37,8 +37,5 @@ namespace DSExamCoreUI.Tests
                 form.Close(); // disconnects the add-in
             });
         }
-
-        private static IEnumerable<Control> All(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

@@ -37,7 +37,7 @@ namespace DSExamCoreUI.Tests
         {
             answers.Enqueue(form =>
             {
-                All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                ExamHost.All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 Buttons(form).First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
             });
             return this;
@@ -73,19 +73,7 @@ namespace DSExamCoreUI.Tests
             answers.Dequeue()(dialog);
         }
 
-        private static IEnumerable<Button> Buttons(Control control) => All(control).OfType<Button>().Where(b => b.Visible);
-
-        private static IEnumerable<Control> All(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                {
-                    yield return grandChild;
-                }
-            }
-        }
+        private static IEnumerable<Button> Buttons(Control control) => ExamHost.All(control).OfType<Button>().Where(b => b.Visible);
 
         public void Dispose()
         {

@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -34,27 +35,9 @@ namespace DSExamCoreUI.Tests
             Step("3", 2, "note,Text,title block,Font,arial", "Note1", "Note"),
         };
 
-        /// <summary>The drawing's stamp (its Model line) kept, everything else as given.</summary>
-        private static string Stamped(string text, string drawing) =>
-            text.Split('\n').First(l => l.StartsWith("Model")) + "\n" + drawing;
-
         /// <summary>Opens the question and validates each drawing in turn, as Save &amp; Next after each change.</summary>
-        private static Response[] Run(Validation[] steps, string question, params string[] answers)
-        {
-            var responses = new Response[answers.Length];
-            TestEnvironment.OnUiThread(() =>
-            {
-                var harness = ValidationHarness.Open(Question("AN1", "annotation", "1. Style 2. Dimension 3. Note", steps, Drawing(question)));
-                for (int i = 0; i < answers.Length; i++)
-                {
-                    harness.Draw(text => Stamped(text, answers[i]));
-                    responses[i] = harness.Validate();
-                }
-            });
-            return responses;
-        }
-
-        private static bool[] Results(Response r) => r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
+        private static Response[] Run(Validation[] steps, string question, params string[] answers) =>
+            ValidateEach(Question("AN1", "annotation", "1. Style 2. Dimension 3. Note", steps, Drawing(question)), answers);
 
         [Fact]
         public void StyleDimensionAndNoteEarnEveryMarkAndAWrongSuffixLosesTheDimensionGroup()

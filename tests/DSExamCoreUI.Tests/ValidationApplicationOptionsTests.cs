@@ -4,6 +4,7 @@ using System.Linq;
 using DraftSightHost;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -40,41 +41,6 @@ namespace DSExamCoreUI.Tests
             Step("4", 1, "tablecellalignment,MiddleCenter"),
         };
 
-        /// <summary>The exam profile as the question ZIP brings it: the settings in the group "Exam".</summary>
-        internal static string ExamProfile(params string[] nameValues)
-        {
-            var settings = new Dictionary<string, string>();
-            for (int i = 0; i < nameValues.Length; i += 2) settings[nameValues[i]] = nameValues[i + 1];
-            return Profile(settings);
-        }
-
-        /// <summary>
-        /// Opens the question and starts the exam as the panel does (its profile imported and made
-        /// active), runs the work, then puts the previous profile back and removes the exam's, as
-        /// Submit does.
-        /// </summary>
-        internal static void InExam(Questions question, string profileXml, Action<ValidationHarness> work)
-        {
-            var harness = ValidationHarness.Open(question, profileXml);
-            Assert.True(harness.Core.ProfileModifications(out bool _), harness.Core.LastErrorMsg);
-            Assert.Equal(harness.Core.GetAppSettingpro("ExamFolderName", false), harness.App.Profiles.GetActiveProfile());
-            try { work(harness); }
-            finally { harness.Core.DltProfile(); }
-        }
-
-        /// <summary>The drawing's stamp (its Model line) kept, the rest replaced by the given lines.</summary>
-        internal static string Stamped(string text, string drawing) =>
-            text.Split('\n').First(l => l.StartsWith("Model")) + "\n" + drawing;
-
-        /// <summary>The candidate's change in Tools > Options: the active profile's setting written, the option's event raised.</summary>
-        internal static void SetOption(HostApplication app, string name, string value)
-        {
-            List<KeyValuePair<string, string>> settings = app.Profiles.ReadSettings();
-            int index = settings.FindIndex(s => s.Key == name);
-            app.Profiles.WriteSetting(index < 0 ? settings.Count : index, name, value);
-            app.RaiseOptionChanged(name);
-        }
-
         private static Response Run(string pointDisplayMode, string zoomWheel)
         {
             Response response = null;
@@ -91,8 +57,6 @@ namespace DSExamCoreUI.Tests
             });
             return response;
         }
-
-        private static bool[] Results(Response r) => r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
 
         [Fact]
         public void OptionsDimensionsAndTableEarnEveryMarkAndAWrongCommandOptionLosesItsGroup()

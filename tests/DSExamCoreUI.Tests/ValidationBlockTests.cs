@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -34,14 +35,6 @@ namespace DSExamCoreUI.Tests
 
         private static ValidationHarness Open(string id, string drawing, params Validation[] validations) =>
             ValidationHarness.Open(Question(id, "block", "1. Make the lamp a block. 2. Insert it.", validations, Drawing(drawing)));
-
-        private static bool[] Results(ValidationHarness h, string work, out int marks)
-        {
-            h.Draw(_ => work);
-            Response r = h.Validate();
-            marks = r.Marks;
-            return r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
-        }
 
         [Fact]
         public void LampQuestionGivesItsMarksForTheFullAnswerAndLosesOnlyTheInsertionGroupForAMisplacedLamp()

@@ -44,13 +44,8 @@ namespace DSExamCoreUI.Tests
                 "1. Place the CCS. 2. Dimension the port.", validations, Drawing(Part)));
 
         /// <summary>Draws the candidate's work on the stamped question drawing and returns the results by entry.</summary>
-        private static bool[] Results(ValidationHarness h, string start, string work, out int marks)
-        {
-            h.Draw(_ => start + work);
-            Response r = h.Validate();
-            marks = r.Marks;
-            return r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
-        }
+        private static bool[] Results(ValidationHarness h, string start, string work, out int marks) =>
+            ValidationHarness.Results(h, start + work, out marks);
 
         [Fact]
         public void PortQuestionGivesItsMarksForTheFullAnswerAndLosesOnlyTheDimensionGroupForTheWrongHole()

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -27,14 +28,6 @@ namespace DSExamCoreUI.Tests
         private static ValidationHarness Open(string id, params Validation[] validations) =>
             ValidationHarness.Open(Question(id, "externalreference", "1. Repath the plan. 2. Rename it. 3. Overlay it.", validations,
                 Drawing(Plan), Drawing("Line Start=0,0,0 End=100,0,0\n")));
-
-        private static bool[] Results(ValidationHarness h, string work, out int marks)
-        {
-            h.Draw(_ => work);
-            Response r = h.Validate();
-            marks = r.Marks;
-            return r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
-        }
 
         [Fact]
         public void PlanQuestionGivesItsMarksForTheFullAnswerAndLosesOnlyThePathGroupForAWrongName()

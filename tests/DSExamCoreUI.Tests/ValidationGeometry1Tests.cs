@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -50,23 +51,8 @@ namespace DSExamCoreUI.Tests
             Step("6.v2", 1, "layername,Gazebo,checklines"),
         };
 
-        /// <summary>The drawing's stamp (its Model line) kept, everything else as given.</summary>
-        internal static string Stamped(string text, string drawing) =>
-            text.Split('\n').First(l => l.StartsWith("Model")) + "\n" + drawing;
-
-        private static Response Run(Validation[] steps, string question, string answer)
-        {
-            Response response = null;
-            TestEnvironment.OnUiThread(() =>
-            {
-                var harness = ValidationHarness.Open(Question("G1", "geometry1", "1. Roof 2. Walls 3. Fence 4. Gazebo", steps, Drawing(question)));
-                harness.Draw(text => Stamped(text, answer));
-                response = harness.Validate();
-            });
-            return response;
-        }
-
-        private static bool[] Results(Response r) => r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
+        private static Response Run(Validation[] steps, string question, string answer) =>
+            ValidateEach(Question("G1", "geometry1", "1. Roof 2. Walls 3. Fence 4. Gazebo", steps, Drawing(question)), answer)[0];
 
         [Fact]
         public void HousePlanEarnsEveryMarkAndAnUntrimmedFenceLosesTheRoofGroup()

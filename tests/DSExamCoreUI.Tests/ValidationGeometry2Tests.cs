@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -37,19 +38,8 @@ namespace DSExamCoreUI.Tests
             Step("3", 1, "CreateTree,TreeDiameter:20,layername:Tree,Position,Patio,east:30,Roof,north:20", "patioLine2,roof1", "Line,PolyLine"),
         };
 
-        private static Response Run(Validation[] steps, string question, string answer)
-        {
-            Response response = null;
-            TestEnvironment.OnUiThread(() =>
-            {
-                var harness = ValidationHarness.Open(Question("G2", "geometry2", "1. Pad 2. Corner 3. Tree", steps, Drawing(question)));
-                harness.Draw(text => ValidationGeometry1Tests.Stamped(text, answer));
-                response = harness.Validate();
-            });
-            return response;
-        }
-
-        private static bool[] Results(Response r) => r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
+        private static Response Run(Validation[] steps, string question, string answer) =>
+            ValidateEach(Question("G2", "geometry2", "1. Pad 2. Corner 3. Tree", steps, Drawing(question)), answer)[0];
 
         [Fact]
         public void PadPatioAndTreeEarnEveryMarkAndATreeSouthOfTheRoofLosesTheTreeMark()

@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -40,19 +41,8 @@ namespace DSExamCoreUI.Tests
             Step("4", 1, "CheckHatchPattern,PatternName:ANSI31", "lawnHatch", "Hatch"),
         };
 
-        private static Response Run(Validation[] steps, string question, string answer)
-        {
-            Response response = null;
-            TestEnvironment.OnUiThread(() =>
-            {
-                var harness = ValidationHarness.Open(Question("G3", "geometry3", "1. Gazebo 2. Tree 3. Hedge 4. Lawn", steps, Drawing(question)));
-                harness.Draw(text => ValidationGeometry1Tests.Stamped(text, answer));
-                response = harness.Validate();
-            });
-            return response;
-        }
-
-        private static bool[] Results(Response r) => r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
+        private static Response Run(Validation[] steps, string question, string answer) =>
+            ValidateEach(Question("G3", "geometry3", "1. Gazebo 2. Tree 3. Hedge 4. Lawn", steps, Drawing(question)), answer)[0];
 
         [Fact]
         public void GardenPlanEarnsEveryMarkAndAHedgeLineOfAnotherScaleLosesTheHedgeGroup()

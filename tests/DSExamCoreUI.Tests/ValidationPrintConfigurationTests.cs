@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {
@@ -67,8 +68,6 @@ namespace DSExamCoreUI.Tests
             });
             return response;
         }
-
-        private static bool[] Results(Response r) => r.ResponseValidationList.Select(v => v.IsCorrect).ToArray();
 
         [Fact]
         public void PrintConfigurationEarnsEveryMarkAndAPortraitSheetLosesThePrinterGroup()

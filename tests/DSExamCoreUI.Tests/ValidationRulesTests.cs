@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 using static DSExamCoreUI.Tests.QuestionPaper;
-using static DSExamCoreUI.Tests.ValidationApplicationOptionsTests;
+using static DSExamCoreUI.Tests.ValidationHarness;
 
 namespace DSExamCoreUI.Tests
 {

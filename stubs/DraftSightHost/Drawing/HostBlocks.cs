@@ -18,12 +18,7 @@ namespace DraftSightHost
         internal IEnumerable<HostEntity> Entities => Drawing.Entities.Where(e => Named(e.Block));
         private bool Named(string name) => string.Equals(name, Name, StringComparison.OrdinalIgnoreCase);
 
-        public void GetEntities(out object entityTypes, out object entities)
-        {
-            HostEntity[] list = Entities.ToArray();
-            entityTypes = list.Length == 0 ? null : list.Select(e => e.ObjectType).ToArray();
-            entities = list.Length == 0 ? null : list.ToArray<object>();
-        }
+        public void GetEntities(out object entityTypes, out object entities) => HostSelectionManager.Output(Entities.ToArray(), out entityTypes, out entities);
 
         /// <summary>Null when the block has none (as for an instance without attributes).</summary>
         public object[] GetAttributeDefinitions()
