@@ -203,8 +203,10 @@ namespace DSExamCoreUI
             }
             else
             {
-                // Any status past welcome disables the host's close button.
+                // Any status past welcome disables the host's close button, and the time taken so far
+                // is the stored one, which a disconnect without Restore or Resume stores unchanged.
                 EnableCloseBtnEvnt(false);
+                LoadSavedTime();
                 // Retrieve the current active profile
                 string CurrActiveProfile = dsProfileManager1.GetActiveProfile(); 
                 // Retrieve the last used profile

@@ -484,6 +484,33 @@ namespace DSExamCoreUI.Tests
         }
 
         [Fact]
+        public void AHostStartThatDoesNotRestoreKeepsTheStoredTimeTaken()
+        {
+            TestEnvironment.OnUiThread(() =>
+            {
+                string stored;
+                using (var host = ExamHost.StartNew())
+                {
+                    host.Upload(NewPaper());
+                    host.Core.SetNdSaveAppSettingProp("TimeTaken", "3000", false);
+                    host.Click("BtStart");
+                }
+                using (var host = ExamHost.Start())
+                {
+                    stored = host.Setting("TimeTaken");
+                    Assert.Equal("Restore Exam", host.Find("BtStart").Text); // closed without restoring
+                }
+                using (var host = ExamHost.Start())
+                {
+                    Assert.Equal(stored, host.Setting("TimeTaken"));
+                    host.Click("BtStart");
+                    host.WaitFor(() => host.Find("lbl_timer").Text.EndsWith("Min Left")); // the timer's first tick
+                    Assert.Matches("Time: (10:00|0[0-9]:[0-5][0-9]) Min Left", host.Find("lbl_timer").Text);
+                }
+            });
+        }
+
+        [Fact]
         public void TheTimersEndSubmitsTheExamWithForcedValidation()
         {
             Ui(host =>
