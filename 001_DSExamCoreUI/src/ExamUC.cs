@@ -240,9 +240,8 @@ namespace DSExamCoreUI
 
                     if (exmStatus == ExamStatus.submitted)
                     {
-                        // For a submitted exam the saved time is loaded and shown as time taken.
+                        // For a submitted exam the saved time, loaded above, is shown as time taken.
                         strtCoreCls.EvaluateSubmitParameter(LastActiveProfile); // Resets the responses in the storage if not done already
-                        LoadSavedTime();
                         UpdateTimerOnEnd();
                     }
                 }
