@@ -407,7 +407,9 @@ namespace DSExamCoreUI
             // to modify the profile to user and perform activities only once
             if (exmStatus < ExamStatus.started) // only for the status not as started
             {
-                ControlTillProfileModification();
+                // Without the question view (profile not modified, or a restart is needed) the
+                // timer is not started: it starts when the exam is resumed.
+                if (!ControlTillProfileModification()) return;
             }
             else
             {
@@ -444,7 +446,7 @@ namespace DSExamCoreUI
         #endregion
         #region FileHandlingNdProcessOnFiles
        
-        private void ControlTillProfileModification()
+        private bool ControlTillProfileModification()
         {
             bool reinitializeApps = false;
             // The question file is processed here only while the status is still upload.
@@ -454,7 +456,7 @@ namespace DSExamCoreUI
             if (!strtCoreCls.ProfileModifications(out reinitializeApps))
             {
                 MessageBox.Show(strtCoreCls.LastErrorMsg); // we cannot show in UI controls, since Bootstrapper  will handle errors internally.               
-                return;
+                return false;
             }
             else
             {
@@ -473,7 +475,7 @@ namespace DSExamCoreUI
                     pnl_printWarning.Visible = true;
                     pnl_printWarning.Location = new System.Drawing.Point(3, 101);
                     pnl_printWarning.Dock = DockStyle.Fill;
-                    return;// since adding the event here will control with the event of load.
+                    return false;// since adding the event here will control with the event of load.
                 }
             }
             ControlOnStart();
@@ -481,6 +483,7 @@ namespace DSExamCoreUI
             AttachExamSpecificEvents();
             // This requires at least one question, since the first button is used directly.
             InvokeRBtnEvent(QuestionRBtn[0]); //Invokes the CheckedChanged event handler on the rbtn param                
+            return true;
         }
 
         private void AttachExamSpecificEvents()

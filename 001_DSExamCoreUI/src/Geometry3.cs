@@ -724,8 +724,8 @@ namespace DSExamCoreUI
         }
 
         /// <summary>
-        /// Sorts the vertices and takes the midpoint of entries 0 and 5. This needs at least six
-        /// vertices, or the index throws. The position argument is unused.
+        /// Sorts the vertices and takes their mean, the centre of a regular polygon such as the
+        /// pentagon. The position argument is unused.
         /// </summary>
         private bool GetPosition(_Point[] vertexOfHexagon, string position, out double xCenter, out double yCenter)
         {
@@ -735,8 +735,8 @@ namespace DSExamCoreUI
             {
                 // This sorts the caller's array in place.
                 GetSortedArray(vertexOfHexagon);
-                xCenter = (vertexOfHexagon[0].X + vertexOfHexagon[5].X) / 2;
-                yCenter = (vertexOfHexagon[0].Y + vertexOfHexagon[5].Y) / 2;
+                xCenter = vertexOfHexagon.Average(v => v.X);
+                yCenter = vertexOfHexagon.Average(v => v.Y);
                 return true;
             }
 

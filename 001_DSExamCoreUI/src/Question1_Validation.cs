@@ -673,8 +673,9 @@ namespace DSExamCoreUI {
                                     // The line style check must run first, because it rewrites
                                     // pvLayerName to the stored casing that the colour check then
                                     // uses.
-                                    actValues = this.CheckLayerLineStyle(ref pvLayerName, validation.steps[num2 + 1]);
-                                    flag6 = this.CheckLayerColor(pvLayerName, validation.steps[num3 + 1]);
+                                    // A property the step doesn't name isn't checked.
+                                    actValues = num2 == -1 || this.CheckLayerLineStyle(ref pvLayerName, validation.steps[num2 + 1]);
+                                    flag6 = num3 == -1 || this.CheckLayerColor(pvLayerName, validation.steps[num3 + 1]);
                                     base.checkCorrectAnswer[index] = actValues && flag6;
                                 } else if (validation.steps[2].ToLower().Trim() == "entitytype") {
                                     base.checkCorrectAnswer[index] = this.CheckFenceLayerEntities(pvLayerName);

@@ -356,8 +356,8 @@ namespace DSExamCoreUI
 
         /// <summary>
         /// Passes when every profile corner has its own ordinate dimension. A dimension belongs to
-        /// the first corner whose X or Y is within 0.001 of the dimension's feature point. A corner
-        /// already claimed is not counted again, so duplicate dimensions on one corner add nothing.
+        /// the first corner not yet claimed whose X or Y is within 0.001 of the dimension's feature
+        /// point, so duplicate dimensions on one corner add nothing.
         /// </summary>
         private bool CheckForOrdinateDimension(string customData)
         {
@@ -406,9 +406,9 @@ namespace DSExamCoreUI
 
                             // One matching coordinate is enough. A dimension at X=0 on any Y
                             // matches a corner at X=0.
-                            var ptIndex = laserCircleCirclePts.FindIndex((_Point p) =>
+                            var ptIndex = laserCircleCirclePts.FindIndex((_Point p) => !diffArray[laserCircleCirclePts.IndexOf(p)] && (
                              Math.Abs(p.X -X) <= diffConstant ||
-                            Math.Abs(p.Y - Y) <= diffConstant );
+                            Math.Abs(p.Y - Y) <= diffConstant ));
                             if(ptIndex!=-1 && diffArray[ptIndex]==false)
                             {
                                 diffArray[ptIndex] = true;

@@ -304,7 +304,7 @@ namespace DSExamCoreUI
 
         /// <summary>
         /// Looks up the full config name in config.map whose file name matches the given name,
-        /// ignoring case. Returns an empty string when the map or the entry is missing.
+        /// both without extension, ignoring case. Returns an empty string when the map or the entry is missing.
         /// </summary>
         public string GetConfigPath(string filename)
         {
@@ -326,7 +326,7 @@ namespace DSExamCoreUI
             foreach (XmlNode configNode in xmldoc.SelectSingleNode("PrintSettings").SelectSingleNode("Configs").SelectNodes("Config"))
             {
                 var configName = configNode.Attributes["Name"]?.Value;
-                if (string.Equals(Path.GetFileName(configName), filename, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(Path.GetFileNameWithoutExtension(configName), configFileNameWithoutExt, StringComparison.OrdinalIgnoreCase))
                 {
                     return configName;
                 }

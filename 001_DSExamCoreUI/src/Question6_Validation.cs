@@ -110,6 +110,7 @@ namespace DSExamCoreUI {
 
 						switch (lowNameVal) {
 							case "applicationoptions":
+								UpdateSteps(validn); // legacy steps in the current form
 								// "api" matches case-sensitively while "profile" ignores case; any
 								// other second step leaves the entry false.
 								if (validn.steps[1] == "api") {
@@ -151,7 +152,7 @@ namespace DSExamCoreUI {
 
 									if (validn.steps[2].ToLower().Trim() == "precision") {
 										checkCorrectAnswer[i] = CheckLinDimOpsPrecision(validn.steps[3], validn.SpecObjAttribute);
-									} else if (validn.steps[2] == "Suffix") {
+									} else if (validn.steps[2].ToLower().Trim() == "suffix") {
 										checkCorrectAnswer[i] = CheckLinDimOpsSuffix(validn.steps[3], validn.SpecObjAttribute);
 									}
 

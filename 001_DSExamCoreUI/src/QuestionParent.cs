@@ -261,13 +261,13 @@ namespace DSExamCoreUI
 
         #region Doc Related functions - SaveDocument(), ReCalculateFileName()
         /// <summary>
-        /// After saving, the file at the document's current path is read back and stored as Base64,
-        /// and the response is marked as seen.
+        /// After a successful save, the file at the document's current path is read back and stored
+        /// as Base64, and the response is marked as seen.
         /// </summary>
         public void SaveDocument()
         {
             int res = 0;
-            dsDoc.Save();
+            res = (int)dsDoc.Save();
 
             if (res == 0)
             {

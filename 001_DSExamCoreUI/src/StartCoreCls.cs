@@ -68,7 +68,7 @@ namespace DSExamCoreUI
                         QuestionValue = rootJsonObj.Questions[j].QuestionValue,
                         DWG_filePath = dWgfilePath,
                         SupportImgPath = imagefilePath,
-                        Validation = rootJsonObj.Questions[j]?.QuestionDetails?.Validation,
+                        Validation = rootJsonObj.Questions[j]?.QuestionDetails?.Validation ?? new Validation[0],
                         TotalMarks = rootJsonObj.Questions[j].Weightage,
                         QuesCategory = rootJsonObj.Questions[j]?.Category,
                         QPVersion = rootJsonObj.QPVersion,
@@ -280,7 +280,7 @@ namespace DSExamCoreUI
         {
             try
             {
-                byte[] imageBytes = Convert.FromBase64String(fileData);
+                byte[] imageBytes = Convert.FromBase64String(fileData.Substring(fileData.IndexOf(',') + 1)); // without a data-URI prefix
 
                 if (File.Exists(tempFilePath))
                 {
@@ -1219,7 +1219,7 @@ namespace DSExamCoreUI
        
         private void OnDocumentModified(bool flag)
         {
-            if (currentQuestion.QuesDocDataObj != null && currentQuestion.QuesDocDataObj.Document != null)
+            if (currentQuestion?.QuesDocDataObj != null && currentQuestion.QuesDocDataObj.Document != null)
             {
                 currentQuestion.QuesDocDataObj.IsDocDirty = flag;
             }
@@ -1228,8 +1228,7 @@ namespace DSExamCoreUI
 
         /// <summary>
         /// Saves that are not autosaves (.ds$) and that target any path other than the question's
-        /// own working path are redirected back to DocPath. The active document is assumed to be an
-        /// exam drawing; otherwise existingDoc is null.
+        /// own working path are redirected back to DocPath. Other drawings are saved as they are.
         /// </summary>
         private void OnFileSavePreHook(string strFileName, dsi.dsDocumentSaveAsOption_e dsDocSaveAsOp)
         {
@@ -1240,7 +1239,7 @@ namespace DSExamCoreUI
 
             QuesDocData existingDoc = lstOfQuestionObjs.FirstOrDefault(q => q.QuesDocDataObj != null && q.QuesDocDataObj.Document == activeDoc)?.QuesDocDataObj;
 
-            if (!Path.GetExtension(docName).Equals(".ds$") && existingDoc.DocPath != strFileName)
+            if (existingDoc != null && !Path.GetExtension(docName).Equals(".ds$") && existingDoc.DocPath != strFileName)
             {
                 MessageBox.Show("The file name or path is invalid. Redirecting to a valid location.", "Save Operation Adjusted", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 strFileName = existingDoc.DocPath;
@@ -1251,16 +1250,17 @@ namespace DSExamCoreUI
         }
         /// <summary>
         /// A save outside WIPDwgDir (the full path, as the host names the file) marks the question
-        /// as never to be validated. SaveTimeStamp is updated in every case.
+        /// as never to be validated. SaveTimeStamp is updated in every case where a question's
+        /// drawing is open (none is after the upload, before Start).
         /// </summary>
         private void OnFileSavePostHook(string strFileName)
         {
             if (!Path.GetExtension(strFileName).Equals(".ds$") && !strFileName.StartsWith(Path.GetFullPath(WIPDwgDir)))
             {
                 MessageBox.Show("You are not allowed to Save the drawing at other location. All your changes in the document will be lost. \n This question/document will not be validated.");
-                currentQuestion.QuesDocDataObj.ForcedNoValidation = true;
+                if (currentQuestion?.QuesDocDataObj != null) currentQuestion.QuesDocDataObj.ForcedNoValidation = true;
             }
-            currentQuestion.QuesDocDataObj.SaveTimeStamp = DateTimeOffset.UtcNow.TimeOfDay;
+            if (currentQuestion?.QuesDocDataObj != null) currentQuestion.QuesDocDataObj.SaveTimeStamp = DateTimeOffset.UtcNow.TimeOfDay;
         }
 
         private FileSystemWatcher watcher;
@@ -1305,7 +1305,7 @@ namespace DSExamCoreUI
 
         public List<int> GetDirtyQuestions()
         {
-            return lstOfQuestionObjs.Where(doc => doc.QuesDocDataObj != null && doc.QuesDocDataObj.Document.IsDirty()).Select(doc => doc.QuesDocDataObj.QuesNo).ToList();
+            return lstOfQuestionObjs.Where(doc => doc.QuesDocDataObj != null && doc.QuesDocDataObj.Document != null && doc.QuesDocDataObj.Document.IsDirty()).Select(doc => doc.QuesDocDataObj.QuesNo).ToList();
         }
 
         public bool HasDirtyDocuments()
@@ -2027,16 +2027,14 @@ namespace DSExamCoreUI
 
         /// <summary>
         /// Discards the current answer by closing the drawing without saving, deleting the working
-        /// file, recreating an Unseen response, and reopening from the inputs. For a multi-drawing
-        /// question, only the current file is passed back, so the first input drawing is copied
-        /// over it.
+        /// file, recreating an Unseen response, and reopening it from its own input drawing.
         /// </summary>
         public void ResetResponse()
         {
             bForceDocChange = true;
             string[] ArrPath = new string[] { currentQuestion.QuesDocDataObj.DocPath };
             string[] ArrName = new string[] { currentQuestion.QuesDocDataObj.Name };
-            string[] inputPath = currentQuestion.splitJsonObj.SplitQuestion.DWG_filePath;
+            string[] inputPath = new string[] { currentQuestion.QuesDocDataObj.InputDocPath };
             int idx = lstOfQuestionObjs.FindIndex(queObj => queObj == currentQuestion) + 1;
             dsApp.CloseDocument(ArrPath[0], false);
             currentQuestion.QuesDocDataObj = null;

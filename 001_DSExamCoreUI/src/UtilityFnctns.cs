@@ -64,9 +64,9 @@ namespace DSExamCoreUI
             foreach (XmlNode xNode in xDoc.SelectSingleNode("PrintSettings").SelectSingleNode("Configs").SelectNodes("Config"))
             {
                 string fileLocation = xNode.Attributes["Name"]?.Value;
-                // Compares only the file name part of each entry, ignoring case, and stops at the
-                // first match.
-                if (string.Equals(Path.GetFileName(fileLocation), filename, StringComparison.OrdinalIgnoreCase))
+                // Compares only the file name part of each entry without its extension, ignoring
+                // case, and stops at the first match.
+                if (string.Equals(Path.GetFileNameWithoutExtension(fileLocation), fileName, StringComparison.OrdinalIgnoreCase))
                 {
                     // Relative entries resolve against the Print Settings folder; an entry that
                     // exists as given is kept unchanged.

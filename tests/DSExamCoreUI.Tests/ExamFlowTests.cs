@@ -45,6 +45,13 @@ namespace DSExamCoreUI.Tests
                 Assert.Equal(new[] { 1, 2 }, new[] { walls.QuesIndex, option.QuesIndex }.OrderBy(i => i));
                 Assert.Equal(2, walls.SupportImgPath.Length);
                 Assert.All(walls.SupportImgPath.Concat(walls.DWG_filePath).Concat(option.DWG_filePath), path => Assert.True(File.Exists(path), path));
+                // Before Start, an option changed in the host, and a drawing saved there (after the panel's warning).
+                host.App.RaiseOptionChanged("dsApplicationOptionBool_ShowLineWeight");
+                string drawing = Path.Combine(TestEnvironment.Root, "Before.dwg");
+                File.WriteAllText(drawing, "Model\n");
+                host.App.OpenDocument2(drawing, DraftSight.Interop.dsAutomation.dsDocumentOpenOption_e.dsDocumentOpen_Default, DraftSight.Interop.dsAutomation.dsEncoding_e.dsEncoding_Default);
+                host.Run("SAVE", new UserDialogs().Click("OK"));
+                Assert.Contains("Saved " + drawing, host.CommandLine);
             });
         }
 
@@ -77,10 +84,15 @@ namespace DSExamCoreUI.Tests
                 string profile;
                 using (var host = ExamHost.StartNew())
                 {
-                    host.StartExam(NewPaper(printingConfiguration: "0"));
+                    host.Upload(NewPaper(printingConfiguration: "0"));
+                    host.Core.SetNdSaveAppSettingProp("TimeTaken", "3599", false); // a second left, were the timer running
+                    host.Click("BtStart");
                     Assert.Equal("restart", host.Status);
                     Assert.True(host.Find("pnl_printWarning").Visible);
                     Assert.False(host.Find("tblLayout_ques").Visible);
+                    // The timer waits for the resumed exam: nothing is submitted meanwhile.
+                    host.WaitFor(() => host.Status != "restart", 1500);
+                    Assert.Equal("restart", host.Status);
                     profile = host.Setting("ExamFolderName");
 
                     // The button starts the process's own file again (here the test's mono, which
@@ -152,6 +164,14 @@ namespace DSExamCoreUI.Tests
                 Assert.True(save.Enabled);
                 host.Run("SAVE");
                 Assert.False(save.Enabled);
+
+                // A drawing that is no question's is saved where it is (after the panel's warning).
+                string other = Path.Combine(TestEnvironment.Root, "Other.dwg");
+                File.WriteAllText(other, "Model\n");
+                host.App.OpenDocument2(other, DraftSight.Interop.dsAutomation.dsDocumentOpenOption_e.dsDocumentOpen_Default, DraftSight.Interop.dsAutomation.dsEncoding_e.dsEncoding_Default);
+                host.EditDrawing(text => text + "Point Position=2,2,0\n");
+                host.Run("SAVE", new UserDialogs().Click("OK"));
+                Assert.Contains("Position=2,2", File.ReadAllText(other));
             });
         }
 

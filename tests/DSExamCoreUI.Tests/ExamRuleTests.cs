@@ -44,6 +44,28 @@ namespace DSExamCoreUI.Tests
         }
 
         [Fact]
+        public void UploadTakesAQuestionWithoutValidationDetailsAndAnImageWithADataUriPrefix()
+        {
+            Questions bare = Question("DES-B1", "applicationoptions", "Look at the drawing.", new Validation[0], Drawing("Model\n"));
+            bare.QuestionDetails = null;
+            SupportinfFiles image = Png(System.Drawing.Color.Khaki);
+            byte[] png = Convert.FromBase64String(image.FileData);
+            image.FileData = "data:image/png;base64," + image.FileData;
+            string zip = Zip(System.IO.Path.Combine(TestEnvironment.Root, "bare.zip"), Paper("T-BARE", bare, Walls("DES-G1", image)), ExamProfile());
+            TestEnvironment.OnUiThread(() =>
+            {
+                var core = new StartCoreCls(new HostApplication());
+                using (new UserDialogs().ChooseFile(zip)) Assert.True(core.UploadNDProcessQP(false), core.LastErrorMsg);
+                string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), core.GetAppSettingpro("ExamFolderName", false), "DraftSightExam");
+                Assert.Empty(core.GetEncryptedJsonObjFromFile<SplitJSON>(System.IO.Path.Combine(dir, "DES-B1.json")).SplitQuestion.Validation);
+                string imagePath = core.GetEncryptedJsonObjFromFile<SplitJSON>(System.IO.Path.Combine(dir, "DES-G1.json")).SplitQuestion.SupportImgPath.Single();
+                Assert.EndsWith(".png", imagePath);
+                Assert.Equal(png, File.ReadAllBytes(imagePath));
+                Directory.Delete(System.IO.Path.GetDirectoryName(dir), true);
+            });
+        }
+
+        [Fact]
         public void ShuffleKeepsRootQuestion0BeforeRootQuestion6AndNeverPutsRootQuestion7First()
         {
             Questions Tiny(int i) => Question("DES-" + i, "applicationoptions", "Q" + i, new[] { Step("1", 1, "applicationoptions,profile,Exam,x,1") });

@@ -41,12 +41,12 @@ namespace DSExamCoreUI.Tests
             Step("4", 1, "tablecellalignment,MiddleCenter"),
         };
 
-        private static Response Run(string pointDisplayMode, string zoomWheel)
+        private static Response Run(string pointDisplayMode, string zoomWheel, params Validation[] steps)
         {
             Response response = null;
             TestEnvironment.OnUiThread(() =>
             {
-                InExam(Question("AO", "applicationoptions", "1. Options 2. Points 3. Dimensions 4. Table", Steps, Drawing(Question)),
+                InExam(Question("AO", "applicationoptions", "1. Options 2. Points 3. Dimensions 4. Table", steps.Length > 0 ? steps : Steps, Drawing(Question)),
                     ExamProfile("enblzmwheel", "0", ShowLineWeight, "false"), harness =>
                     {
                         SetOption(harness.App, ShowLineWeight, "true");
@@ -68,6 +68,10 @@ namespace DSExamCoreUI.Tests
             Response wrong = Run("2", "1");
             Assert.Equal(4, wrong.Marks);
             Assert.Equal(new[] { true, true, false, true, true, true }, Results(wrong));
+
+            // An option step in the legacy form (no "api"), and the suffix step in lower case.
+            Assert.Equal(2, Run("3", "1", Step("1", 1, "applicationoptions,GetApplicationOptionBool,ShowLineWeight,true"),
+                Step("2", 1, "dimensionstyle,lineardimensionoptions,suffix,mm", "Dim1", "RotatedDimension")).Marks);
         }
 
         [Fact]

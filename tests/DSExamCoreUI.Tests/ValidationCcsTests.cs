@@ -123,6 +123,9 @@ namespace DSExamCoreUI.Tests
                 Assert.Equal(new[] { true, false }, Results(h, start, ccs + OrdDim("0,128") + OrdDim("96,100") + OrdDim("10,28") + OrdDim("0,50") + HoleDim(0), out _));
                 // Only X of BR is matched: still its corner.
                 Assert.Equal(new[] { true, true }, Results(h, start, ccs + OrdDim("0,128") + OrdDim("96,100") + OrdDim("10,28") + OrdDim("106,60") + HoleDim(0), out _));
+                // A rectangle, whose corners share X and Y: a dimension passes a claimed corner for its own.
+                Assert.Equal(new[] { true, true }, Results(h, start.Replace("0,128;96,100;106,0;10,28", "0,128;106,128;106,0;0,0"),
+                    Ccs("0,128", "106,0") + OrdDim("0,128") + OrdDim("106,128") + OrdDim("0,0") + OrdDim("106,0") + HoleDim(0), out _));
             });
         }
 

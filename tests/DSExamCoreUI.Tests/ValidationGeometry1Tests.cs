@@ -63,6 +63,11 @@ namespace DSExamCoreUI.Tests
             Response untrimmed = Run(Steps, Question, Answer.Replace("Start=-50,50 End=-20,50", "Start=-50,50 End=250,50"));
             Assert.Equal(7, untrimmed.Marks);
             Assert.Equal(new[] { true, false, true, true, true, true, true, true }, Results(untrimmed));
+
+            // A fence step that names only the colour or only the style checks that one.
+            Validation[] fence = { Step("1", 1, "layername,Fence,linecolor,Red"), Step("2", 1, "layername,Fence,linestyle,DASHED") };
+            Assert.Equal(new[] { true, true }, Results(Run(fence, Question, Answer)));
+            Assert.Equal(new[] { false, true }, Results(Run(fence, Question, Answer.Replace("Color=Red", "Color=Blue"))));
         }
 
         [Fact]

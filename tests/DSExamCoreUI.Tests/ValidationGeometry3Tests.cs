@@ -52,6 +52,10 @@ namespace DSExamCoreUI.Tests
             Response scale = Run(Steps, Question, Answer.Replace("End=300,700 LineScale=2", "End=300,700"));
             Assert.Equal(4, scale.Marks);
             Assert.Equal(new[] { true, true, true, true, false, true }, Results(scale));
+
+            // The gazebo drawn as a pentagon centred at (250,150): placed as well.
+            Assert.Equal(7, Run(Steps, Question, Answer.Replace("290,150;270,184.641016;230,184.641016;210,150;230,115.358984;270,115.358984",
+                "250,190;211.957739,162.36068;226.48859,117.63932;273.51141,117.63932;288.042261,162.36068")).Marks);
         }
 
         [Fact]

@@ -53,12 +53,12 @@ namespace DSExamCoreUI.Tests
                 System.IO.File.Delete(Path.Combine(PrintSettings, name));
         }
 
-        private static Response Run(string rotation, bool withConfigFile = true)
+        private static Response Run(string rotation, bool withConfigFile = true, Validation[] steps = null)
         {
             Response response = null;
             TestEnvironment.OnUiThread(() =>
             {
-                var harness = ValidationHarness.Open(Question("PC", "printconfiguration", "1. Print configuration", Steps, Drawing(Sheet)));
+                var harness = ValidationHarness.Open(Question("PC", "printconfiguration", "1. Print configuration", steps ?? Steps, Drawing(Sheet)));
                 try
                 {
                     MakePrintConfiguration(rotation, withConfigFile);
@@ -79,6 +79,9 @@ namespace DSExamCoreUI.Tests
             Response portrait = Run("1");
             Assert.Equal(6, portrait.Marks);
             Assert.Equal(new[] { true, true, true, false, true, true, true, true }, Results(portrait));
+
+            // The file named without its extension is the same configuration.
+            Assert.Equal(1, Run("0", steps: new[] { Step("1", 1, "checkcfgfile,Filename:ExamA4,Sheetname:Sheet1", "PrintSheet", "None") }).Marks);
         }
 
         [Fact]
