@@ -14,18 +14,21 @@ namespace InstallerCustomActions
     {
         public override void Install(IDictionary savedState)
         {
-            base.OnBeforeInstall(savedState);
+            base.Install(savedState);
 
             // Attempting to check if DraftSight is preinstalled in the computer.
             string queryString = @"SOFTWARE\Dassault Systemes\DraftSight";
 
             // Only the key's existence is checked, not any value under it. Throwing
             // InstallException stops setup and shows the message to the user.
-            if (Registry.LocalMachine.OpenSubKey(queryString) == null)
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(queryString))
             {
-                // Registry key was not found -> DraftSight isn't installed.
-                throw new InstallException("This addin requires DraftSight preinstalled. Please install DraftSight and try again.");
-            }            
+                if (key == null)
+                {
+                    // Registry key was not found -> DraftSight isn't installed.
+                    throw new InstallException("This addin requires DraftSight preinstalled. Please install DraftSight and try again.");
+                }
+            }
 
         }
 
