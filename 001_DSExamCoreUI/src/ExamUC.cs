@@ -726,6 +726,7 @@ namespace DSExamCoreUI
                 if (string.IsNullOrEmpty(text))
                 {
                     DialogResult DSresult = MessageBox.Show(strtCoreCls.LastErrorMsg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    rbtn.Cursor = Cursors.Default;
                     if (DSresult == DialogResult.OK)
                     {
                         return;// passed ok
@@ -1348,17 +1349,20 @@ namespace DSExamCoreUI
                 }
             }
 
-            // Create ComboBox
-            questionComboBox = new ComboBox
+            // Create ComboBox once; later fallbacks reuse it, as the colour label below
+            if (questionComboBox == null)
             {
-                DropDownStyle = ComboBoxStyle.DropDownList,
-                Height = 30,
-                Name = "cmbQuestions"
-            };
+                questionComboBox = new ComboBox
+                {
+                    DropDownStyle = ComboBoxStyle.DropDownList,
+                    Height = 30,
+                    Name = "cmbQuestions"
+                };
 
-            this.toolTip_QuesComboBox.SetToolTip(questionComboBox, null); // to prvent repeated attaching of the event handler
-            questionComboBox.SelectedIndexChanged += QuestionComboBox_SelectedIndexChanged;
-            questionComboBox.MouseHover += QuestionComboBox_MouseHover;
+                this.toolTip_QuesComboBox.SetToolTip(questionComboBox, null); // to prvent repeated attaching of the event handler
+                questionComboBox.SelectedIndexChanged += QuestionComboBox_SelectedIndexChanged;
+                questionComboBox.MouseHover += QuestionComboBox_MouseHover;
+            }
             
             flowPanel.Controls.Add(questionComboBox);
 

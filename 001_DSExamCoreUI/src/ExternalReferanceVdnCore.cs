@@ -132,10 +132,8 @@ namespace DSExamCoreUI
                                         string data1;
                                         custData1.GetStringData(0, out data1);
                                         Logger.Log("ExRef Filepath Check: ExRef Custom Data value:" + data1, true);
-                                        // Each instance that carries data overwrites the flag, so
-                                        // the last tagged instance of this block decides the tag
-                                        // result.
-                                        isCustDataCorrect = String.Equals(custData, data1,StringComparison.OrdinalIgnoreCase);
+                                        // One instance of this block carrying the tag is enough.
+                                        isCustDataCorrect |= String.Equals(custData, data1,StringComparison.OrdinalIgnoreCase);
                                     }
                                     else
                                     {

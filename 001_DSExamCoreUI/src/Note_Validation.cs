@@ -10,8 +10,7 @@ namespace DSExamCoreUI
     class Note_Validation : QuestionParent
     {
         /// <summary>
-        /// Set by GetNoteOps. It keeps the last note found, so a later lookup that finds nothing
-        /// leaves the earlier note in place.
+        /// Set by GetNoteOps: the note found by the last lookup, or null.
         /// </summary>
         Note dsNote;
         /// <summary>
@@ -24,11 +23,12 @@ namespace DSExamCoreUI
         }
         /// <summary>
         /// Finds the note tagged with customData and stores the first match in dsNote. If
-        /// customData is null or nothing matches, it returns without changing dsNote.
+        /// customData is null or nothing matches, dsNote is null.
         /// </summary>
         private void GetNoteOps(string customData)
         {
             object dsObj = null;
+            dsNote = null;
             if (customData != null)
             {                
                 dsObjectType_e objType = dsObjectType_e.dsNoteType;

@@ -1218,10 +1218,7 @@ namespace DSExamCoreUI
             bool result = false;
             double currValue = 0f;
 
-            // This check refreshes the text options, so
-            // dsDimensionStyleRadialDiameterDimensionOptions keeps whatever an earlier call left
-            // in it.
-            GetTextOps(customData);
+            GetRadialDiameterDimensionOps(customData);
             if (dsDimensionStyleRadialDiameterDimensionOptions != null)
             {
                 currValue = dsDimensionStyleRadialDiameterDimensionOptions.RadiusDimensionJogAngle;
@@ -1237,9 +1234,7 @@ namespace DSExamCoreUI
             dsDimensionCenterMarkDisplay_e currValue = default(dsDimensionCenterMarkDisplay_e);
             double wordValue;
 
-            // This check refreshes the angular options, so the radial options it reads are
-            // whatever an earlier call left.
-            GetAngularDimensionOps(customData);
+            GetRadialDiameterDimensionOps(customData);
             if (dsDimensionStyleRadialDiameterDimensionOptions != null) {
                 // Only the center mark display type is graded. The size returned in wordValue is
                 // ignored.
