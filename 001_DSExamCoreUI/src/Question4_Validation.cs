@@ -304,7 +304,8 @@ namespace DSExamCoreUI
 
         /// <summary>
         /// Looks up the full config name in config.map whose file name matches the given name,
-        /// both without extension, ignoring case. Returns an empty string when the map or the entry is missing.
+        /// both without extension, ignoring case. Returns an empty string when the map or the
+        /// entry is missing.
         /// </summary>
         public string GetConfigPath(string filename)
         {
