@@ -409,7 +409,7 @@ namespace DSExamCoreUI
                             var ptIndex = laserCircleCirclePts.FindIndex((_Point p) => !diffArray[laserCircleCirclePts.IndexOf(p)] && (
                              Math.Abs(p.X -X) <= diffConstant ||
                             Math.Abs(p.Y - Y) <= diffConstant ));
-                            if(ptIndex!=-1 && diffArray[ptIndex]==false)
+                            if(ptIndex!=-1)
                             {
                                 diffArray[ptIndex] = true;
                                 dimCount++;

@@ -1305,7 +1305,7 @@ namespace DSExamCoreUI
 
         public List<int> GetDirtyQuestions()
         {
-            return lstOfQuestionObjs.Where(doc => doc.QuesDocDataObj != null && doc.QuesDocDataObj.Document != null && doc.QuesDocDataObj.Document.IsDirty()).Select(doc => doc.QuesDocDataObj.QuesNo).ToList();
+            return lstOfQuestionObjs.Where(doc => doc.QuesDocDataObj?.Document?.IsDirty() == true).Select(doc => doc.QuesDocDataObj.QuesNo).ToList();
         }
 
         public bool HasDirtyDocuments()

@@ -47,9 +47,7 @@ namespace DSExamCoreUI.Tests
                 Assert.All(walls.SupportImgPath.Concat(walls.DWG_filePath).Concat(option.DWG_filePath), path => Assert.True(File.Exists(path), path));
                 // Before Start, an option changed in the host, and a drawing saved there (after the panel's warning).
                 host.App.RaiseOptionChanged("dsApplicationOptionBool_ShowLineWeight");
-                string drawing = Path.Combine(TestEnvironment.Root, "Before.dwg");
-                File.WriteAllText(drawing, "Model\n");
-                host.App.OpenDocument2(drawing, DraftSight.Interop.dsAutomation.dsDocumentOpenOption_e.dsDocumentOpen_Default, DraftSight.Interop.dsAutomation.dsEncoding_e.dsEncoding_Default);
+                string drawing = host.OpenNewDrawing("Before.dwg");
                 host.Run("SAVE", new UserDialogs().Click("OK"));
                 Assert.Contains("Saved " + drawing, host.CommandLine);
             });
@@ -166,9 +164,7 @@ namespace DSExamCoreUI.Tests
                 Assert.False(save.Enabled);
 
                 // A drawing that is no question's is saved where it is (after the panel's warning).
-                string other = Path.Combine(TestEnvironment.Root, "Other.dwg");
-                File.WriteAllText(other, "Model\n");
-                host.App.OpenDocument2(other, DraftSight.Interop.dsAutomation.dsDocumentOpenOption_e.dsDocumentOpen_Default, DraftSight.Interop.dsAutomation.dsEncoding_e.dsEncoding_Default);
+                string other = host.OpenNewDrawing("Other.dwg");
                 host.EditDrawing(text => text + "Point Position=2,2,0\n");
                 host.Run("SAVE", new UserDialogs().Click("OK"));
                 Assert.Contains("Position=2,2", File.ReadAllText(other));

@@ -158,6 +158,15 @@ namespace DSExamCoreUI.Tests
             Application.DoEvents();
         }
 
+        /// <summary>The user opens a new, empty drawing of that name (no exam's) in the host; returns its path.</summary>
+        public string OpenNewDrawing(string name)
+        {
+            string path = Path.Combine(TestEnvironment.Root, name);
+            File.WriteAllText(path, "Model\n");
+            App.OpenDocument2(path, DraftSight.Interop.dsAutomation.dsDocumentOpenOption_e.dsDocumentOpen_Default, DraftSight.Interop.dsAutomation.dsEncoding_e.dsEncoding_Default);
+            return path;
+        }
+
         /// <summary>A host command, as typed on its command line (SAVE, CLOSE, BLOCKEDIT, ...).</summary>
         public void Run(string command, UserDialogs dialogs = null)
         {
