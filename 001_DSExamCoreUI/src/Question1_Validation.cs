@@ -13,7 +13,7 @@ namespace DSExamCoreUI {
         private PolyLine dsHexagon;
         private PolyLine dsRoof;
         private _Point[] RoofVertexArr;
-        private EntityHelper en;
+        private EntityHelper dsEntityHelper;
         /// <summary>
         /// Absolute tolerance in drawing units for coordinate and distance comparisons. The gazebo
         /// width check uses its own looser tolerance of 0.01.
@@ -24,7 +24,7 @@ namespace DSExamCoreUI {
             this.dsApp = app;
             this.splitJsonObj = splitJson;
             this.dsMathUtility = this.dsApp.GetMathUtility();
-            this.en = this.dsApp.GetEntityHelper();
+            this.dsEntityHelper = this.dsApp.GetEntityHelper();
         }
 
         private double GetDistance(double stX, double stY, double endX, double endY) {
@@ -69,7 +69,7 @@ namespace DSExamCoreUI {
             object pvaSketchRef;
             object pvaEnts;
             this.GetEntitiesOnLayer(pvLayer, edsObjArray, out pvaSketchRef, out pvaEnts);
-            if ((dsObjectType_e[]) pvaSketchRef != null) {
+            if (pvaSketchRef != null) {
                 PolyLine dsWall = (PolyLine) ((object[]) pvaEnts)[0];
                 length = dsWall.GetLength();
                 if (dsWall.GetVerticesCount() == 4) {
@@ -85,7 +85,7 @@ namespace DSExamCoreUI {
         /// The roof and trim checks pick corners by these indices.
         /// </summary>
         private _Point[] GetSortedArray(_Point[] VertexArr) {
-            Array.Sort<_Point>(VertexArr, (p1, p2) => {
+            Array.Sort(VertexArr, (p1, p2) => {
                 if (p1.X == p2.X) {
                     return p1.Y.CompareTo(p2.Y);
                 }
@@ -101,19 +101,19 @@ namespace DSExamCoreUI {
         /// </summary>
         private bool CheckVisibilityOfLayer(string layer, bool isHidden) {
             Layer dsLayer = base.dsDoc.GetLayerManager().GetLayer(layer);
-            bool flag = false;
+            bool result = false;
             if (dsLayer != null) {
                 if (isHidden && (dsLayer.Frozen || !dsLayer.Shown)) {
-                    flag = true;
+                    result = true;
                 } else if (!isHidden && !dsLayer.Frozen && dsLayer.Shown) {
-                    flag = true;
+                    result = true;
                 } else {
-                    flag = false;
+                    result = false;
                 }
             }
-            string visibility = flag ? layer + " layer visibility off" : layer + " layer visibility on";
+            string visibility = result ? layer + " layer visibility off" : layer + " layer visibility on";
             Logger.Log("Layer Visibility Check --> " + visibility, true);
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace DSExamCoreUI {
             LayerManager manager = base.dsDoc.GetLayerManager();
             string[] layerNames = this.GetLayerNames();
             string layerNm = layerName;
-            layerName = layerNames.FirstOrDefault<string>(lyr => string.Equals(lyr, layerNm, StringComparison.OrdinalIgnoreCase));
+            layerName = layerNames.FirstOrDefault(lyr => string.Equals(lyr, layerNm, StringComparison.OrdinalIgnoreCase));
             if (manager.GetLayer(layerName) != null) {
                 string[] layerArr = new string[] { layerName };
                 // The selection filter is shared across calls, so it is cleared and rebuilt each
@@ -156,95 +156,93 @@ namespace DSExamCoreUI {
         /// other than north or south is skipped.
         /// </summary>
         private bool CheckEntityMove(string customData, string[] directionArr) {
-            bool flag = false;
-            object pvaBusyObj = null;
+            bool result = false;
+            object lineObj = null;
             if (customData != null) {
-                dsObjectType_e e = dsObjectType_e.dsLineType;
-                object[] objArray = this.GetObjByCstmData(e, customData);
+                object[] objArray = this.GetObjByCstmData(dsObjectType_e.dsLineType, customData);
                 if ((objArray == null) || (objArray.Length == 0)) {
                     return false;
                 }
-                pvaBusyObj = objArray[0];
+                lineObj = objArray[0];
             }
-            if (pvaBusyObj != null) {
-                MathLine mathLine = ((Line)pvaBusyObj).MathLine;
+            if (lineObj != null) {
+                MathLine mathLine = ((Line)lineObj).MathLine;
                 MathPoint startPoint = mathLine.StartPoint;
                 MathPoint endPoint = mathLine.EndPoint;
-                double num5 = 0.0;
-                double num4 = 0.0;
-                double num6 = 0.0;
-                startPoint.GetPosition(out num5, out num4, out num6);
-                double num8 = 0.0;
-                double num7 = 0.0;
-                double num9 = 0.0;
-                endPoint.GetPosition(out num8, out num7, out num9);
+                double startX = 0.0;
+                double startY = 0.0;
+                double startZ = 0.0;
+                startPoint.GetPosition(out startX, out startY, out startZ);
+                double endX = 0.0;
+                double endY = 0.0;
+                double endZ = 0.0;
+                endPoint.GetPosition(out endX, out endY, out endZ);
                 // Custom data strings 1 and 2 hold the line's original start and end points as
                 // comma-separated values. Field [1] of each is taken as the original Y.
-                CustomData data = this.en.GetCustomData(pvaBusyObj, "DraftSightExam");
+                CustomData data = this.dsEntityHelper.GetCustomData(lineObj, "DraftSightExam");
                 string pvRtnValues = null;
                 data.GetStringData(1, out pvRtnValues);
-                double num = double.Parse(pvRtnValues.Split(new char[] { ',' })[1]);
+                double originalStartY = double.Parse(pvRtnValues.Split(new char[] { ',' })[1]);
                 data.GetStringData(2, out pvRtnValues);
-                double num2 = double.Parse(pvRtnValues.Split(new char[] { ',' })[1]);
-                double num10 = num;
-                double num11 = num2;
+                double originalEndY = double.Parse(pvRtnValues.Split(new char[] { ',' })[1]);
+                double expectedStartY = originalStartY;
+                double expectedEndY = originalEndY;
                 for (int i = 0; i < directionArr.Length; i++) {
-                    double d = 0.0;
-                    string str = directionArr[i].ToLower().Trim();
-                    if (str != null) {
-                        if (!(str == "north")) {
-                            if (str != "south") {
+                    double distance = 0.0;
+                    string direction = directionArr[i].ToLower().Trim();
+                    if (direction != null) {
+                        if (!(direction == "north")) {
+                            if (direction != "south") {
                                 continue;
                             }
                         } else {
                             // North adds to both original Ys and south subtracts. For example,
                             // original Ys of 100 and 100 with "north 30 south 10" expect both
                             // current Ys to be 120. A distance that does not parse counts as 0.
-                            double.TryParse(directionArr[i + 1], out d);
-                            num10 += d;
-                            num11 += d;
+                            double.TryParse(directionArr[i + 1], out distance);
+                            expectedStartY += distance;
+                            expectedEndY += distance;
                             continue;
                         }
-                        double.TryParse(directionArr[i + 1], out d);
-                        num10 -= d;
-                        num11 -= d;
+                        double.TryParse(directionArr[i + 1], out distance);
+                        expectedStartY -= distance;
+                        expectedEndY -= distance;
                     }
                 }
                 // Only Y is compared: the start point against the first original value and the end
                 // point against the second. Any change in X is ignored.
-                double num12 = num10 - num4;
-                double num13 = num11 - num7;
-                if ((Math.Abs(num12) <= diffConstant) && (Math.Abs(num13) <= diffConstant)) {
-                    flag = true;
+                double startYOffset = expectedStartY - startY;
+                double endYOffset = expectedEndY - endY;
+                if ((Math.Abs(startYOffset) <= diffConstant) && (Math.Abs(endYOffset) <= diffConstant)) {
+                    result = true;
                 }
-                Logger.Log(string.Format("Entity Move Check --> line entity found at Y1 = {0} and Y2 = {1} and Previous Coords Y1 = {2} Y2 ={3}", new object[] { num4, num7, num, num2 }), true);
-                return flag;
+                Logger.Log(string.Format("Entity Move Check --> line entity found at Y1 = {0} and Y2 = {1} and Previous Coords Y1 = {2} Y2 ={3}", new object[] { startY, endY, originalStartY, originalEndY }), true);
+                return result;
             }
             Logger.Log("Entity Move Check --> Entity to Move is Missing", true);
-            return flag;
+            return result;
         }
 
         /// <summary>
         /// Passes when at least 3 line entities are found on the layer.
         /// </summary>
         private bool CheckFenceLayerEntities(string layer) {
-            bool flag = false;
-            string pvLayerNm = layer;
+            bool result = false;
             dsObjectType_e[] edsObjArray = new dsObjectType_e[] { dsObjectType_e.dsLineType };
             object pvaSketchRef = null;
             object pvaEnts = null;
-            this.GetEntitiesOnLayer(pvLayerNm, edsObjArray, out pvaSketchRef, out pvaEnts);
+            this.GetEntitiesOnLayer(layer, edsObjArray, out pvaSketchRef, out pvaEnts);
             if (pvaEnts != null) {
                 dsObjectType_e[] entityTypes = (dsObjectType_e[]) pvaSketchRef;
-                int num = Array.FindAll<dsObjectType_e>(entityTypes, item => item == dsObjectType_e.dsLineType).Length;
-                if (num >= 3) {
-                    flag = true;
+                int lineCount = Array.FindAll(entityTypes, item => item == dsObjectType_e.dsLineType).Length;
+                if (lineCount >= 3) {
+                    result = true;
                 }
-                Logger.Log($"Layer Entities Check --> {num} entities were found on layer {layer}", true);
-                return flag;
+                Logger.Log($"Layer Entities Check --> {lineCount} entities were found on layer {layer}", true);
+                return result;
             }
             Logger.Log("Layer Entities Check --> 0 entities were found on layer " + layer, true);
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -254,66 +252,66 @@ namespace DSExamCoreUI {
         /// example, corner (100,200) with north 50 and west 30 expects centre (70,250).
         /// </summary>
         public bool CheckHexagonPosition(string customData, PolyLine dsHexagon, double nsDist, double weDist) {
-            bool flag = false;
-            string[] strArray = customData.Split(new char[] { ',' });
-            object[] objArray = this.GetObjByCstmData(dsObjectType_e.dsLineType, strArray[0]);
-            object[] objArray2 = this.GetObjByCstmData(dsObjectType_e.dsLineType, strArray[1]);
-            double num = 0.0;
-            double num2 = 0.0;
-            if (((objArray != null) && (objArray2 != null)) && ((objArray.Length != 0) && (objArray2.Length != 0))) {
-                Line line = (Line) objArray[0];
-                Line line2 = (Line) objArray2[0];
-                double num5 = 0.0;
-                double num4 = 0.0;
-                double num6 = 0.0;
-                line.GetFirstPoint(out num5, out num4, out num6);
-                double num8 = 0.0;
-                double num7 = 0.0;
-                double num9 = 0.0;
-                line.GetSecondPoint(out num8, out num7, out num9);
-                double num10 = 0.0;
-                double num11 = 0.0;
-                double num12 = 0.0;
-                line2.GetFirstPoint(out num10, out num11, out num12);
-                double num13 = 0.0;
-                double num14 = 0.0;
-                double num15 = 0.0;
-                line2.GetSecondPoint(out num13, out num14, out num15);
-                bool flag2 = false;
+            bool result = false;
+            string[] refLineData = customData.Split(new char[] { ',' });
+            object[] firstLineObjs = this.GetObjByCstmData(dsObjectType_e.dsLineType, refLineData[0]);
+            object[] secondLineObjs = this.GetObjByCstmData(dsObjectType_e.dsLineType, refLineData[1]);
+            double refX = 0.0;
+            double refY = 0.0;
+            if (((firstLineObjs != null) && (secondLineObjs != null)) && ((firstLineObjs.Length != 0) && (secondLineObjs.Length != 0))) {
+                Line line = (Line) firstLineObjs[0];
+                Line line2 = (Line) secondLineObjs[0];
+                double firstStartX = 0.0;
+                double firstStartY = 0.0;
+                double firstStartZ = 0.0;
+                line.GetFirstPoint(out firstStartX, out firstStartY, out firstStartZ);
+                double firstEndX = 0.0;
+                double firstEndY = 0.0;
+                double firstEndZ = 0.0;
+                line.GetSecondPoint(out firstEndX, out firstEndY, out firstEndZ);
+                double secondStartX = 0.0;
+                double secondStartY = 0.0;
+                double secondStartZ = 0.0;
+                line2.GetFirstPoint(out secondStartX, out secondStartY, out secondStartZ);
+                double secondEndX = 0.0;
+                double secondEndY = 0.0;
+                double secondEndZ = 0.0;
+                line2.GetSecondPoint(out secondEndX, out secondEndY, out secondEndZ);
+                bool cornerFound = false;
                 // Tries all four endpoint pairings, because either line may have been drawn in
                 // either direction.
-                if (((Math.Abs((double) (num5 - num10)) < diffConstant) && (Math.Abs((double) (num4 - num11)) < diffConstant)) && (Math.Abs((double) (num6 - num12)) < diffConstant)) {
-                    num = num5;
-                    num2 = num4;
-                    flag2 = true;
-                } else if (((Math.Abs((double) (num5 - num13)) < diffConstant) && (Math.Abs((double) (num4 - num14)) < diffConstant)) && (Math.Abs((double) (num6 - num15)) < diffConstant)) {
-                    num = num5;
-                    num2 = num4;
-                    flag2 = true;
-                } else if (((Math.Abs((double) (num8 - num10)) < diffConstant) && (Math.Abs((double) (num7 - num11)) < diffConstant)) && (Math.Abs((double) (num9 - num12)) < diffConstant)) {
-                    num = num8;
-                    num2 = num7;
-                    flag2 = true;
-                } else if (((Math.Abs((double) (num8 - num13)) < diffConstant) && (Math.Abs((double) (num7 - num14)) < diffConstant)) && (Math.Abs((double) (num9 - num15)) < diffConstant)) {
-                    num = num8;
-                    num2 = num7;
-                    flag2 = true;
+                if (((Math.Abs(firstStartX - secondStartX) < diffConstant) && (Math.Abs(firstStartY - secondStartY) < diffConstant)) && (Math.Abs(firstStartZ - secondStartZ) < diffConstant)) {
+                    refX = firstStartX;
+                    refY = firstStartY;
+                    cornerFound = true;
+                } else if (((Math.Abs(firstStartX - secondEndX) < diffConstant) && (Math.Abs(firstStartY - secondEndY) < diffConstant)) && (Math.Abs(firstStartZ - secondEndZ) < diffConstant)) {
+                    refX = firstStartX;
+                    refY = firstStartY;
+                    cornerFound = true;
+                } else if (((Math.Abs(firstEndX - secondStartX) < diffConstant) && (Math.Abs(firstEndY - secondStartY) < diffConstant)) && (Math.Abs(firstEndZ - secondStartZ) < diffConstant)) {
+                    refX = firstEndX;
+                    refY = firstEndY;
+                    cornerFound = true;
+                } else if (((Math.Abs(firstEndX - secondEndX) < diffConstant) && (Math.Abs(firstEndY - secondEndY) < diffConstant)) && (Math.Abs(firstEndZ - secondEndZ) < diffConstant)) {
+                    refX = firstEndX;
+                    refY = firstEndY;
+                    cornerFound = true;
                 }
-                Logger.Log($"Gazebo Check --> Ref Position : {num},{num2}", true);
+                Logger.Log($"Gazebo Check --> Ref Position : {refX},{refY}", true);
                 // With no shared corner the reference stays (0,0), but the position is not tested
                 // and the check fails.
-                if (flag2) {
+                if (cornerFound) {
                     _Point[] hexagonVertices = this.GetVertexOfPolyline(dsHexagon);
-                    double center = 0.0;
-                    double num18 = 0.0;
-                    this.GetCenter(hexagonVertices[0].X, hexagonVertices[0].Y, hexagonVertices[3].X, hexagonVertices[3].Y, out center, out num18);
-                    double num19 = Math.Abs((double) (center - (num + weDist)));
-                    double num17 = Math.Abs((double) (num18 - (num2 + nsDist)));
-                    Logger.Log($"Gazebo Check --> gazebo position: {center}, {num18}", true);
-                    flag = (num19 <= diffConstant) && (num17 <= diffConstant);
+                    double centerX = 0.0;
+                    double centerY = 0.0;
+                    this.GetCenter(hexagonVertices[0].X, hexagonVertices[0].Y, hexagonVertices[3].X, hexagonVertices[3].Y, out centerX, out centerY);
+                    double xOffset = Math.Abs(centerX - (refX + weDist));
+                    double yOffset = Math.Abs(centerY - (refY + nsDist));
+                    Logger.Log($"Gazebo Check --> gazebo position: {centerX}, {centerY}", true);
+                    result = (xOffset <= diffConstant) && (yOffset <= diffConstant);
                 }
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -324,7 +322,7 @@ namespace DSExamCoreUI {
             _Point[] hexagonVertices = this.GetVertexOfPolyline(dsHexagon);
             double distance = this.GetDistance(hexagonVertices[0].X, hexagonVertices[0].Y, hexagonVertices[2].X, hexagonVertices[2].Y);
             Logger.Log($"Gazebo Check --> gazebo width: {distance}", true);
-            if ((hexagonVertices != null) && (Math.Abs((double) (distance - width)) <= 0.01)) {
+            if ((hexagonVertices != null) && (Math.Abs(distance - width) <= 0.01)) {
                 return true;
             }
             return false;
@@ -335,15 +333,15 @@ namespace DSExamCoreUI {
             LayerManager manager = base.dsDoc.GetLayerManager();
             string[] layerNames = this.GetLayerNames();
             string pvLayerNm = layerName;
-            layerName = layerNames.FirstOrDefault<string>(lyr => string.Equals(lyr, pvLayerNm, StringComparison.OrdinalIgnoreCase));
+            layerName = layerNames.FirstOrDefault(lyr => string.Equals(lyr, pvLayerNm, StringComparison.OrdinalIgnoreCase));
             if (layerName != null) {
                 Layer layer = manager.GetLayer(layerName);
-                bool flag = false;
+                bool result = false;
                 if (((layer != null) && layer.Color.IsNamedColor()) && (((int) layer.Color.GetNamedColor()) == enumInt)) {
                     Logger.Log(string.Format("Layer color Check --> {0} layer Color={1}", layerName, layer.Color.GetNamedColor()), true);
-                    flag = true;
+                    result = true;
                 }
-                return flag;
+                return result;
             }
             Logger.Log("Layer color Check --> " + pvLayerNm + " layer not found", true);
             return false;
@@ -357,17 +355,17 @@ namespace DSExamCoreUI {
             LayerManager manager = base.dsDoc.GetLayerManager();
             string[] layerNames = this.GetLayerNames();
             string pvLayerNm = layerName;
-            layerName = layerNames.FirstOrDefault<string>(lyr => string.Equals(lyr, pvLayerNm, StringComparison.OrdinalIgnoreCase));
+            layerName = layerNames.FirstOrDefault(lyr => string.Equals(lyr, pvLayerNm, StringComparison.OrdinalIgnoreCase));
             if (layerName != null) {
                 Layer layer = manager.GetLayer(layerName);
-                bool flag = false;
+                bool result = false;
                 if ((layer != null) && (layer.LineStyle == lineStyle)) {
-                    flag = true;
+                    result = true;
                 } else {
-                    flag = false;
+                    result = false;
                 }
                 Logger.Log("Layer Line Style Check --> " + layerName + " layer linestyle=" + layer.LineStyle, true);
-                return flag;
+                return result;
             }
             Logger.Log("Layer Line Style Check --> " + pvLayerNm + " layer not found", true);
             return false;
@@ -379,17 +377,16 @@ namespace DSExamCoreUI {
         /// three corner-to-corner lines.
         /// </summary>
         private bool CheckLinesInPolyLine(string layer) {
-            bool flag = true;
+            bool result = true;
             if (this.dsHexagon != null) {
-                string pvLayer = layer;
                 dsObjectType_e[] edsObjArray = new dsObjectType_e[] { dsObjectType_e.dsLineType };
                 object pvaSketchIDArr = null;
                 object pvaEntityObj = null;
-                this.GetEntitiesOnLayer(pvLayer, edsObjArray, out pvaSketchIDArr, out pvaEntityObj);
+                this.GetEntitiesOnLayer(layer, edsObjArray, out pvaSketchIDArr, out pvaEntityObj);
                 _Point[] hexagonVertices = this.GetVertexOfPolyline(this.dsHexagon);
                 if (pvaEntityObj != null) {
                     dsObjectType_e[] entityTypes = (dsObjectType_e[]) pvaSketchIDArr;
-                    bool[] flagArray = new bool[this.dsHexagon.GetVerticesCount()];
+                    bool[] vertexCovered = new bool[this.dsHexagon.GetVerticesCount()];
                     for (int i = 0; i < entityTypes.Length; i++) {
                         if (entityTypes[i] == dsObjectType_e.dsLineType) {
                             Line line = (Line) ((object[]) pvaEntityObj)[i];
@@ -398,34 +395,34 @@ namespace DSExamCoreUI {
                             double pvZ = 0.0;
                             line.GetFirstPoint(out pvX, out pvY, out pvZ);
                             _Point firstPoint2D = new _Point(pvX, pvY, 0.0);
-                            int index = Array.FindIndex<_Point>(hexagonVertices, p => (Math.Abs((double) (p.X - firstPoint2D.X)) <= diffConstant) && (Math.Abs((double) (p.Y - firstPoint2D.Y)) <= diffConstant));
+                            int firstIndex = Array.FindIndex(hexagonVertices, p => (Math.Abs(p.X - firstPoint2D.X) <= diffConstant) && (Math.Abs(p.Y - firstPoint2D.Y) <= diffConstant));
                             line.GetSecondPoint(out pvX, out pvY, out pvZ);
-                            _Point point2 = new _Point(pvX, pvY, 0.0);
-                            int num3 = Array.FindIndex<_Point>(hexagonVertices, p => (Math.Abs((double) (p.X - point2.X)) <= diffConstant) && (Math.Abs((double) (p.Y - point2.Y)) <= diffConstant));
-                            if (((index != -1) && (num3 != -1)) && (Math.Abs((int) (index - num3)) == 3)) {
-                                flagArray[index] = true;
-                                flagArray[num3] = true;
+                            _Point secondPoint2D = new _Point(pvX, pvY, 0.0);
+                            int secondIndex = Array.FindIndex(hexagonVertices, p => (Math.Abs(p.X - secondPoint2D.X) <= diffConstant) && (Math.Abs(p.Y - secondPoint2D.Y) <= diffConstant));
+                            if (((firstIndex != -1) && (secondIndex != -1)) && (Math.Abs(firstIndex - secondIndex) == 3)) {
+                                vertexCovered[firstIndex] = true;
+                                vertexCovered[secondIndex] = true;
                             }
                         }
                     }
                     // A line that does not match leaves its vertices unmarked but does not fail
                     // the check by itself. Only an uncovered vertex fails it.
                     for (int j = 0; j < this.dsHexagon.GetVerticesCount(); j++) {
-                        if (!flagArray[j]) {
-                            flag = false;
+                        if (!vertexCovered[j]) {
+                            result = false;
                             break;
                         }
                     }
-                    Logger.Log($"Gazebo Check --> : {entityTypes.Length} line entities found inside gazebo on layer {pvLayer}", true);
-                    return flag;
+                    Logger.Log($"Gazebo Check --> : {entityTypes.Length} line entities found inside gazebo on layer {layer}", true);
+                    return result;
                 }
-                Logger.Log("Gazebo Check --> : 0 line entities found inside gazebo on layer " + pvLayer, true);
-                flag = false;
-                return flag;
+                Logger.Log("Gazebo Check --> : 0 line entities found inside gazebo on layer " + layer, true);
+                result = false;
+                return result;
             }
             Logger.Log("Gazebo Check --> gazebo not found in the drawing", true);
-            flag = false;
-            return flag;
+            result = false;
+            return result;
         }
 
         /// <summary>
@@ -434,45 +431,44 @@ namespace DSExamCoreUI {
         /// negative.
         /// </summary>
         public bool CheckPolyline(string customData, string layer, string[] gazeboDetailsArr) {
-            string pvLayer = layer;
             dsObjectType_e[] edsObjArray = new dsObjectType_e[] { dsObjectType_e.dsPolyLineType };
             object pvaSketchIDArr = null;
             object pvaEntityObj = null;
-            bool flag = false;
-            int index = Array.FindIndex<string>(gazeboDetailsArr, t => t.ToLower().Trim() == "width");
+            bool result = false;
+            int widthIndex = Array.FindIndex(gazeboDetailsArr, t => t.ToLower().Trim() == "width");
             double width = 400.0;
-            if (index >= 0) {
-                double.TryParse(gazeboDetailsArr[index + 1], out width);
+            if (widthIndex >= 0) {
+                double.TryParse(gazeboDetailsArr[widthIndex + 1], out width);
             }
-            int num2 = Array.FindIndex<string>(gazeboDetailsArr, t => t.ToLower().Trim() == "sides");
-            int num3 = 6;
-            if (num2 >= 0) {
-                int.TryParse(gazeboDetailsArr[num2 + 1], out num3);
+            int sidesIndex = Array.FindIndex(gazeboDetailsArr, t => t.ToLower().Trim() == "sides");
+            int sides = 6;
+            if (sidesIndex >= 0) {
+                int.TryParse(gazeboDetailsArr[sidesIndex + 1], out sides);
             }
-            int num4 = 0;
-            double num6 = 0.0;
-            int num5 = Array.FindIndex<string>(gazeboDetailsArr, t => (t.ToLower().Trim() == "north") || (t.ToLower().Trim() == "south"));
-            if (num5 >= 0) {
-                num4 = (gazeboDetailsArr[num5].ToLower().Trim() == "north") ? 1 : -1;
-                double.TryParse(gazeboDetailsArr[num5 + 1], out num6);
-                num6 *= num4;
+            int nsSign = 0;
+            double nsDistance = 0.0;
+            int nsIndex = Array.FindIndex(gazeboDetailsArr, t => (t.ToLower().Trim() == "north") || (t.ToLower().Trim() == "south"));
+            if (nsIndex >= 0) {
+                nsSign = (gazeboDetailsArr[nsIndex].ToLower().Trim() == "north") ? 1 : -1;
+                double.TryParse(gazeboDetailsArr[nsIndex + 1], out nsDistance);
+                nsDistance *= nsSign;
             }
-            int num7 = 0;
-            double num8 = 0.0;
-            int num9 = Array.FindIndex<string>(gazeboDetailsArr, t => (t.ToLower().Trim() == "west") || (t.ToLower().Trim() == "east"));
-            if (num9 >= 0) {
-                num7 = (gazeboDetailsArr[num9].ToLower().Trim() == "west") ? -1 : 1;
-                double.TryParse(gazeboDetailsArr[num9 + 1], out num8);
-                num8 *= num7;
+            int weSign = 0;
+            double weDistance = 0.0;
+            int weIndex = Array.FindIndex(gazeboDetailsArr, t => (t.ToLower().Trim() == "west") || (t.ToLower().Trim() == "east"));
+            if (weIndex >= 0) {
+                weSign = (gazeboDetailsArr[weIndex].ToLower().Trim() == "west") ? -1 : 1;
+                double.TryParse(gazeboDetailsArr[weIndex + 1], out weDistance);
+                weDistance *= weSign;
             }
             // When neither a north/south nor a west/east offset is given, the expected offset is
             // 50 to the south.
-            if ((num5 < 0) && (num9 < 0)) {
-                num4 = -1;
-                num6 = 50.0;
-                num6 *= num4;
+            if ((nsIndex < 0) && (weIndex < 0)) {
+                nsSign = -1;
+                nsDistance = 50.0;
+                nsDistance *= nsSign;
             }
-            this.GetEntitiesOnLayer(pvLayer, edsObjArray, out pvaSketchIDArr, out pvaEntityObj);
+            this.GetEntitiesOnLayer(layer, edsObjArray, out pvaSketchIDArr, out pvaEntityObj);
             if (pvaEntityObj != null) {
                 dsObjectType_e[] entityTypes = (dsObjectType_e[]) pvaSketchIDArr;
                 // Every 6-vertex polyline on the layer is tested in turn, and each one overwrites
@@ -483,21 +479,21 @@ namespace DSExamCoreUI {
                         PolyLine dsHexagon = (PolyLine) ((object[]) pvaEntityObj)[i];
                         if (dsHexagon.GetVerticesCount() == 6) {
                             this.dsHexagon = dsHexagon;
-                            bool flag2 = this.CheckHexagonWidth(this.dsHexagon, width);
-                            bool flag3 = this.CheckHexagonPosition(customData, this.dsHexagon, num6, num8);
-                            if (flag2 && flag3) {
-                                flag = true;
+                            bool widthMatches = this.CheckHexagonWidth(this.dsHexagon, width);
+                            bool positionMatches = this.CheckHexagonPosition(customData, this.dsHexagon, nsDistance, weDistance);
+                            if (widthMatches && positionMatches) {
+                                result = true;
                             } else {
-                                flag = false;
+                                result = false;
                                 continue;
                             }
                         }
                     }
                 }
-                return flag;
+                return result;
             }
             Logger.Log("Gazebo Check --> gazebo not found in the drawing on layer " + layer, true);
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -511,8 +507,8 @@ namespace DSExamCoreUI {
             object pvaEnts;
             string pvLayer = "Roof";
             dsObjectType_e[] edsObjArray = new dsObjectType_e[] { dsObjectType_e.dsPolyLineType };
-            bool flag = false;
-            bool flag2 = false;
+            bool result = false;
+            bool roofFound = false;
             this.GetEntitiesOnLayer(pvLayer, edsObjArray, out pvaSketchRef, out pvaEnts);
             dsObjectType_e[] entityTypes = (dsObjectType_e[]) pvaSketchRef;
             if (entityTypes != null) {
@@ -520,7 +516,7 @@ namespace DSExamCoreUI {
                     if (entityTypes[i] == dsObjectType_e.dsPolyLineType) {
                         PolyLine dsRoof = (PolyLine) ((object[]) pvaEnts)[i];
                         if (dsRoof.GetVerticesCount() == 4) {
-                            flag2 = true;
+                            roofFound = true;
                             Logger.Log("Roof Check --> Roofline found on " + pvLayer + " layer", true);
                             this.dsRoof = dsRoof;
                             this.RoofVertexArr = this.GetVertexOfPolyline(this.dsRoof);
@@ -533,30 +529,30 @@ namespace DSExamCoreUI {
                                 }
                                 this.RoofVertexArr = this.GetSortedArray(this.RoofVertexArr);
                                 Logger.Log("Roof Check --> Roof Vertexs After Processing:-", true);
-                                foreach (_Point point2 in this.RoofVertexArr) {
-                                    Logger.Log($"Roof Check --> x : {point2.X} y : {point2.Y}");
+                                foreach (_Point point in this.RoofVertexArr) {
+                                    Logger.Log($"Roof Check --> x : {point.X} y : {point.Y}");
                                 }
                                 Logger.Log("Roof Check --> Wall Vertexs :-", true);
-                                foreach (_Point point3 in wallsVertex) {
-                                    Logger.Log($"Roof Check --> x : {point3.X} y : {point3.Y}");
+                                foreach (_Point point in wallsVertex) {
+                                    Logger.Log($"Roof Check --> x : {point.X} y : {point.Y}");
                                 }
                                 wallsVertex = this.GetSortedArray(wallsVertex);
                                 Logger.Log("Roof Check --> Wall Vertexs After Processing:-", true);
-                                foreach (_Point point4 in wallsVertex) {
-                                    Logger.Log($"Roof Check --> x : {point4.X} y : {point4.Y}");
+                                foreach (_Point point in wallsVertex) {
+                                    Logger.Log($"Roof Check --> x : {point.X} y : {point.Y}");
                                 }
-                                double num6 = 0.0;
-                                double num7 = 0.0;
-                                double num8 = 0.0;
-                                double num9 = 0.0;
-                                this.GetCenter(this.RoofVertexArr[1].X, this.RoofVertexArr[1].Y, this.RoofVertexArr[3].X, this.RoofVertexArr[3].Y, out num8, out num9);
-                                this.GetCenter(wallsVertex[1].X, wallsVertex[1].Y, wallsVertex[3].X, wallsVertex[3].Y, out num6, out num7);
-                                double num = this.GetDistance(num6, num7, num8, num9);
-                                Logger.Log($"Roof Check --> Roof Dist : {num}", true);
+                                double wallTopCenterX = 0.0;
+                                double wallTopCenterY = 0.0;
+                                double roofTopCenterX = 0.0;
+                                double roofTopCenterY = 0.0;
+                                this.GetCenter(this.RoofVertexArr[1].X, this.RoofVertexArr[1].Y, this.RoofVertexArr[3].X, this.RoofVertexArr[3].Y, out roofTopCenterX, out roofTopCenterY);
+                                this.GetCenter(wallsVertex[1].X, wallsVertex[1].Y, wallsVertex[3].X, wallsVertex[3].Y, out wallTopCenterX, out wallTopCenterY);
+                                double roofDist = this.GetDistance(wallTopCenterX, wallTopCenterY, roofTopCenterX, roofTopCenterY);
+                                Logger.Log($"Roof Check --> Roof Dist : {roofDist}", true);
                                 // Each 4-vertex roof polyline re-runs the test, and only a pass
-                                // sets the flag. So any one matching roof is enough.
-                                if ((Math.Abs((double) (num - dst)) <= diffConstant) && (this.dsRoof.GetLength() > length)) {
-                                    flag = true;
+                                // sets the result. So any one matching roof is enough.
+                                if ((Math.Abs(roofDist - dst) <= diffConstant) && (this.dsRoof.GetLength() > length)) {
+                                    result = true;
                                 }
                             } else {
                                 Logger.Log("Roof Check --> Wall Not found", true);
@@ -565,10 +561,10 @@ namespace DSExamCoreUI {
                     }
                 }
             }
-            if (!flag2) {
+            if (!roofFound) {
                 Logger.Log("Roof Check --> RoofLine Not Found", true);
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -579,7 +575,7 @@ namespace DSExamCoreUI {
         /// </summary>
         private bool CheckTrimElementsInsideRoof() {
             object pvaSketchRef;
-            bool flag = true;
+            bool result = true;
             if (this.dsRoof != null) {
                 this.PrepareSelectionFilter(new dsObjectType_e[] { dsObjectType_e.dsLineType });
                 // The roof vertices are re-read and re-sorted here, so this check does not depend
@@ -600,7 +596,7 @@ namespace DSExamCoreUI {
                             Line line = (Line) pvaEntity[i];
                             if ((line.Layer == "Fence") || (line.Layer == "Drive and walk")) {
                                 Logger.Log("Trim Entities Check --> Entities Found in specified Area", true);
-                                flag = false;
+                                result = false;
                                 break;
                             }
                         }
@@ -608,12 +604,12 @@ namespace DSExamCoreUI {
                 }
             } else {
                 Logger.Log("Trim Entities Check --> Roof Line Not Found", true);
-                flag = false;
+                result = false;
             }
-            if (flag) {
+            if (result) {
                 Logger.Log("Trim Entities Check --> Entities Not Found in specified Area", true);
             }
-            return flag;
+            return result;
         }
 
         public override void Validate() {
@@ -629,33 +625,33 @@ namespace DSExamCoreUI {
                 Validation validation = validations[index];
                 string id = validation.id;
                 if ((validation.steps != null) && (validation.steps.Length != 0)) {
-                    bool flag = base.CheckSubPart(id);
+                    bool isSubPart = base.CheckSubPart(id);
                     // A sub-part runs only when the step before it passed. CheckSubPart is
                     // expected to be false for the first entry, since index - 1 would then be -1.
-                    if (!flag || (flag && base.checkCorrectAnswer[index - 1])) {
-                        string str2 = "";
+                    if (!isSubPart || (isSubPart && base.checkCorrectAnswer[index - 1])) {
+                        string checkKeyword = "";
                         // The check keyword is steps[0], unless steps[0] is "layername", in which
                         // case steps[1] names the layer.
-                        str2 = (validation.steps[0].ToLower().Trim() == "layername") ? validation.steps[1].ToLower() : validation.steps[0].ToLower().Trim();
+                        checkKeyword = (validation.steps[0].ToLower().Trim() == "layername") ? validation.steps[1].ToLower() : validation.steps[0].ToLower().Trim();
                         string pvCstmData = validation.SpecObjAttribute;
-                        switch (str2) {
+                        switch (checkKeyword) {
                             case "roof": {
-                                int num = Array.FindIndex<string>(validation.steps, t => t.ToLower().Trim() == "distance");
+                                int distanceIndex = Array.FindIndex(validation.steps, t => t.ToLower().Trim() == "distance");
                                 // An unparsable distance ends the whole validation, so no later
                                 // step gets a result recorded.
-                                if (!double.TryParse(validation.steps[num + 1], out double num5)) {
+                                if (!double.TryParse(validation.steps[distanceIndex + 1], out double distance)) {
                                     return;
                                 }
-                                base.checkCorrectAnswer[index] = this.CheckRoof(num5);
+                                base.checkCorrectAnswer[index] = this.CheckRoof(distance);
                                 break;
                             }
                             case "walls": {
-                                bool flag4;
+                                bool isShown;
                                 // The last step is the expected visibility, where true means
                                 // shown. A value that does not parse reads as false, which expects
                                 // the layer hidden.
-                                bool.TryParse(validation.steps[validation.steps.Length - 1], out flag4);
-                                base.checkCorrectAnswer[index] = this.CheckVisibilityOfLayer("Wall", !flag4);
+                                bool.TryParse(validation.steps[validation.steps.Length - 1], out isShown);
+                                base.checkCorrectAnswer[index] = this.CheckVisibilityOfLayer("Wall", !isShown);
                                 break;
                             }
                             case "trim":
@@ -663,26 +659,26 @@ namespace DSExamCoreUI {
                                 break;
                             case "fence":
                                 if ((validation.steps[2].ToLower().Trim() == "linestyle") || (validation.steps[2].ToLower().Trim() == "linecolor")) {
-                                    int num2 = Array.FindIndex<string>(validation.steps, t => t.ToLower().Trim() == "linestyle");
-                                    int num3 = Array.FindIndex<string>(validation.steps, t => t.ToLower().Trim() == "linecolor");
-                                    bool actValues = false;
-                                    bool flag6 = false;
-                                    if (num3 == -1) {
-                                        flag6 = false;
+                                    int lineStyleIndex = Array.FindIndex(validation.steps, t => t.ToLower().Trim() == "linestyle");
+                                    int lineColorIndex = Array.FindIndex(validation.steps, t => t.ToLower().Trim() == "linecolor");
+                                    bool lineStyleMatches = false;
+                                    bool colorMatches = false;
+                                    if (lineColorIndex == -1) {
+                                        colorMatches = false;
                                     }
                                     // The line style check must run first, because it rewrites
                                     // pvLayerName to the stored casing that the colour check then
                                     // uses.
                                     // A property the step doesn't name isn't checked.
-                                    actValues = num2 == -1 || this.CheckLayerLineStyle(ref pvLayerName, validation.steps[num2 + 1]);
-                                    flag6 = num3 == -1 || this.CheckLayerColor(pvLayerName, validation.steps[num3 + 1]);
-                                    base.checkCorrectAnswer[index] = actValues && flag6;
+                                    lineStyleMatches = lineStyleIndex == -1 || this.CheckLayerLineStyle(ref pvLayerName, validation.steps[lineStyleIndex + 1]);
+                                    colorMatches = lineColorIndex == -1 || this.CheckLayerColor(pvLayerName, validation.steps[lineColorIndex + 1]);
+                                    base.checkCorrectAnswer[index] = lineStyleMatches && colorMatches;
                                 } else if (validation.steps[2].ToLower().Trim() == "entitytype") {
                                     base.checkCorrectAnswer[index] = this.CheckFenceLayerEntities(pvLayerName);
                                 } else if (validation.steps[2].ToLower().Trim() == "move") {
                                     // Everything after the "move" keyword is passed on as
                                     // direction/distance pairs.
-                                    string[] directionArr = validation.steps.Skip<string>(3).ToArray<string>();
+                                    string[] directionArr = validation.steps.Skip(3).ToArray();
                                     base.checkCorrectAnswer[index] = this.CheckEntityMove(pvCstmData, directionArr);
                                 }
                                 break;
@@ -690,16 +686,16 @@ namespace DSExamCoreUI {
                                 if (validation.steps[2].ToLower().Trim() == "width") {
                                     // The list passed on starts at "width", so the key/value pairs
                                     // line up with CheckPolyline's lookups.
-                                    string[] strArray = validation.steps.Skip<string>(2).ToArray<string>();
-                                    base.checkCorrectAnswer[index] = this.CheckPolyline(pvCstmData, str2, strArray);
+                                    string[] gazeboDetails = validation.steps.Skip(2).ToArray();
+                                    base.checkCorrectAnswer[index] = this.CheckPolyline(pvCstmData, checkKeyword, gazeboDetails);
                                 } else if (validation.steps[2].ToLower().Trim() == "checklines") {
-                                    base.checkCorrectAnswer[index] = this.CheckLinesInPolyLine(str2);
+                                    base.checkCorrectAnswer[index] = this.CheckLinesInPolyLine(checkKeyword);
                                 }
                                 break;
                         }
                         // The response entry is matched by sub-part id, and it is assumed to exist
                         // for every validation that has steps.
-                        Array.Find<ResponseValidation>(this.splitJsonObj.Response.ResponseValidationList, respValidnItem => respValidnItem.SubPartID == validation.id).IsCorrect = base.checkCorrectAnswer[index];
+                        Array.Find(this.splitJsonObj.Response.ResponseValidationList, respValidnItem => respValidnItem.SubPartID == validation.id).IsCorrect = base.checkCorrectAnswer[index];
                     }
                 }
             }
