@@ -2,7 +2,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
 using Microsoft.Win32;
-using System.Windows;
 
 namespace InstallerCustomActions
 {
@@ -10,18 +9,18 @@ namespace InstallerCustomActions
     /// RunInstaller(true) lets the setup custom action find and run this class.
     /// </summary>
     [RunInstaller(true)]
-    public class CA_CheckDraftSight : System.Configuration.Install.Installer
+    public class CA_CheckDraftSight : Installer
     {
         public override void Install(IDictionary savedState)
         {
             base.Install(savedState);
 
             // Attempting to check if DraftSight is preinstalled in the computer.
-            string queryString = @"SOFTWARE\Dassault Systemes\DraftSight";
+            string keyPath = @"SOFTWARE\Dassault Systemes\DraftSight";
 
             // Only the key's existence is checked, not any value under it. Throwing
             // InstallException stops setup and shows the message to the user.
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(queryString))
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
             {
                 if (key == null)
                 {
