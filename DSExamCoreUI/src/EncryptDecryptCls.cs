@@ -84,7 +84,7 @@ namespace DSExamCoreUI
             if(rand.Next(2) == 1)
             {
                 char c = (char)rand.Next(65, 91);
-                append = ((char)c).ToString();
+                append = c.ToString();
                 offset = c;
             }
             else
@@ -119,16 +119,16 @@ namespace DSExamCoreUI
         {
             if(string.IsNullOrEmpty(input)) return input;
             int offset = input[0] - '0';
-            string input2 = input.Substring(1);
-            StringBuilder sb = new System.Text.StringBuilder(input2.Length);
-            for(int i = 0; i < input2.Length; i++)
+            string shifted = input.Substring(1);
+            StringBuilder sb = new System.Text.StringBuilder(shifted.Length);
+            for(int i = 0; i < shifted.Length; i++)
             {
-                sb.Append((char)(input2[i] - offset));
+                sb.Append((char)(shifted[i] - offset));
             }
             return sb.ToString();
         }
 
-        public static string StepAlgo(string encryptedText, int num)
+        public static string StepAlgo(string encryptedText, int shift)
         {
             char[] result = new char[encryptedText.Length];
 
@@ -138,11 +138,11 @@ namespace DSExamCoreUI
 
                 if(char.IsLower(c))
                 {
-                    result[i] = (char)((c - 'a' - num + 26) % 26 + 'a');
+                    result[i] = (char)((c - 'a' - shift + 26) % 26 + 'a');
                 }
                 else if(char.IsUpper(c))
                 {
-                    result[i] = (char)((c - 'A' - num + 26) % 26 + 'A');
+                    result[i] = (char)((c - 'A' - shift + 26) % 26 + 'A');
                 }
                 else
                 {

@@ -16,8 +16,7 @@ namespace DSExamCoreUI
         public int QuesNo { get; set; }
         public string InputDocPath { get; set; }
         /// <summary>
-        /// Question number and the path of the source document the question was opened from; the
-        /// flag forces the question to skip validation.
+        /// Forces the question to skip validation.
         /// </summary>
         public bool ForcedNoValidation { get; set; }
 

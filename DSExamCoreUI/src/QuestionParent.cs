@@ -142,7 +142,7 @@ namespace DSExamCoreUI
         /// steps unchanged. An empty decode keeps steps null, and anything else becomes a
         /// comma-separated array.
         /// </summary>
-        public void DecryptSteps(SplitJSON splitJsonObj, int num)
+        public void DecryptSteps(SplitJSON splitJsonObj, int shift)
         {
             SplitQuestion splitQuestion = splitJsonObj.SplitQuestion;
 
@@ -152,7 +152,7 @@ namespace DSExamCoreUI
 
                 if (valObj.steps == null)
                 {
-                    string StepsString = EncryptDecryptCls.Decrypt(EncryptDecryptCls.StepAlgo(valObj.steps_en, num));
+                    string StepsString = EncryptDecryptCls.Decrypt(EncryptDecryptCls.StepAlgo(valObj.steps_en, shift));
 
                     if (string.IsNullOrEmpty(StepsString))
                     {

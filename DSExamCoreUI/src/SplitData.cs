@@ -83,7 +83,7 @@ namespace DSExamCoreUI
         public string ResponseMessage { get; set; }
 
         /// <summary>
-        /// Durations rather than clock times, since TimeSpan holds elapsed time with no date.
+        /// UTC time of day of the last validation; zero means never validated.
         /// </summary>
         public TimeSpan ResponseValidationTimeStamp { get; set; }
 

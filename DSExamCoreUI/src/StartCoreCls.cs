@@ -44,17 +44,15 @@ namespace DSExamCoreUI
         {
             lstOfQuestionObjs = new List<QuestionParent>();
 
-            List<int> quesOrderList = new List<int>();
-            quesOrderList = GetRadomizeIndexList();
+            List<int> quesOrderList = GetRadomizeIndexList();
 
             // Relies on NumberOfQuestions being no larger than Questions.Length. Otherwise
-            // ElementAt or Questions[j] throws.
+            // Questions[j] throws.
             for (int i = 0; i < rootJsonObj.NumberOfQuestions; i++)
             {
                 int j = quesOrderList.ElementAt<int>(i);
 
                 string fileName = CombineWithinDir(examTempDir, rootJsonObj.Questions[j].QuestionId + ".json");
-                int num = i + 1;
                 string[] dWgfilePath;
                 string[] imagefilePath;
                 ProcessSupportingFiles(j,out dWgfilePath,out imagefilePath);
@@ -63,7 +61,7 @@ namespace DSExamCoreUI
                 {
                     SplitQuestion = new SplitQuestion()
                     {
-                        QuesIndex = num,
+                        QuesIndex = i + 1,
                         QuesID = rootJsonObj.Questions[j].QuestionId,
                         QuestionValue = rootJsonObj.Questions[j].QuestionValue,
                         DWG_filePath = dWgfilePath,
@@ -189,7 +187,7 @@ namespace DSExamCoreUI
         /// </summary>
         private void ProcessSupportingFiles(int i, out string[] dwgFilePaths, out string[] imageFilePaths)
         {
-            List<string> dwgfilePath = new List<string>();
+            List<string> dwgFilePathsList = new List<string>();
             List<string> imageFilePathsList = new List<string>();
 
             SupportinfFiles[] supportingFilesArray = rootJsonObj.Questions[i].SupportingFiles;
@@ -226,7 +224,7 @@ namespace DSExamCoreUI
                         }
                         string dwgFilePath = CombineWithinDir(inputFilesDir, fileName);
                         ExtractDrawingByte(base64Data, dwgFilePath);
-                        dwgfilePath.Add(dwgFilePath);
+                        dwgFilePathsList.Add(dwgFilePath);
                         dwgCounter++;
                     }
                     else if (fileExtension == ".png" || fileExtension == ".jpg" || fileExtension == ".jpeg" || fileExtension == ".bmp")
@@ -255,7 +253,7 @@ namespace DSExamCoreUI
                 }
             }
 
-            dwgFilePaths = dwgfilePath.ToArray();
+            dwgFilePaths = dwgFilePathsList.ToArray();
             imageFilePaths = imageFilePathsList.ToArray();
         }
 
@@ -334,8 +332,8 @@ namespace DSExamCoreUI
         }
 
         /// <summary>
-        /// Decrypts and parses the root question package. Returns its session_id, or null on any
-        /// failure, with LastErrorMsg set.
+        /// Decrypts and parses the root question package. Returns its session_id, or null when it
+        /// can't be decrypted or read, with LastErrorMsg set.
         /// </summary>
         public string ReadRootJson()
         {
@@ -566,7 +564,7 @@ namespace DSExamCoreUI
         private string inputFilesDir;
         private string resultDir;  // Result Dir containing Response
         private string responseDir;
-        private string resultZipDir;
+        private string resultZipPath;
         private string WIPDwgDir = @"C:\DraftSightExam"; //"Hard Code Environment Dependent Directory, To save the Dwg file after markin any changes. It should be consistent for print checking."
         public StartCoreCls(dsi.Application App)
         {
@@ -727,8 +725,8 @@ namespace DSExamCoreUI
             bPrintSetVal = CompareSettingValue(exam_profile, prev_profilePath);
 
             profileName = GetAppSettingpro("ExamFolderName",false);
-            bool flag = dsProfileManager.ImportProfile(profileName, exam_profile, profileDesc, isImportPathInfo);
-            if (flag)
+            bool isImported = dsProfileManager.ImportProfile(profileName, exam_profile, profileDesc, isImportPathInfo);
+            if (isImported)
             {
                 Logger.Log("Exam Profile Imported");
                 AttachFileWatcherEvent(GetProfilePathFromAppData(profileName)); // as AttachAppEvents does once the profile is there
@@ -736,19 +734,19 @@ namespace DSExamCoreUI
                 if (dsProfileManager.SetActiveProfile(profileName))
                 {
                     Logger.Log("Exam profile activated");
-                    return flag;
+                    return isImported;
                 }
                 else
                 {
                     Logger.Log("Exam profile activation failed");
-                    return flag;
+                    return isImported;
                 }
             }
             else
             {
                 LastErrorMsg = "An error occurred while activating the profile";
                 Logger.Log("An error occurred while activating the profile");
-                return flag;
+                return isImported;
             }
         }
 
@@ -910,7 +908,6 @@ namespace DSExamCoreUI
 
                     for (int i = 0; i < filePathsArray.Length; i++)
                     {
-                        var filePath = filePathsArray[i];
                         if(splitJson.SplitQuestion.QuesCategory.ToLower() == "externalreference" && i > 0)
                         {
                             fileNamesArray[i] = "Reference.dwg";
@@ -1060,7 +1057,7 @@ namespace DSExamCoreUI
         /// inputs into WIPDwgDir and opens one of them. Copies are refreshed only when missing or
         /// when custom data has not been stamped yet, so saved work survives reopening.
         /// </summary>
-        public void OpenDWGFile(string[] fileName, string[] CopiedDwgPath, string[] inputDwgPth ,string quesNo)
+        public void OpenDWGFile(string[] fileNames, string[] copiedDwgPaths, string[] inputDwgPth ,string quesNo)
         {
             object[] allOpenDocs = (object[])dsApp.GetDocuments();
 
@@ -1073,9 +1070,9 @@ namespace DSExamCoreUI
             foreach (dsi.Document document in allOpenDocs)
             {
                 string documentFileName = Path.GetFileName(document.GetPathName());
-                for(int i=0;i<fileName.Length;i++)
+                for(int i=0;i<fileNames.Length;i++)
                 {
-                    if (string.Equals(documentFileName, fileName[i], StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(documentFileName, fileNames[i], StringComparison.OrdinalIgnoreCase))
                     {
                         existingDoc = document;
                         index = i;
@@ -1094,9 +1091,9 @@ namespace DSExamCoreUI
             }
             else
             {
-                for (int i = 0; i < CopiedDwgPath.Length; i++)
+                for (int i = 0; i < copiedDwgPaths.Length; i++)
                 {
-                    string copiedDwgPath =  CopiedDwgPath[i];
+                    string copiedDwgPath =  copiedDwgPaths[i];
                     if (!File.Exists(copiedDwgPath) || !currentQuestion.splitJsonObj.Response.ResponseFileCDChk)
                     {
                         CopyFile(inputDwgPth[i], copiedDwgPath);
@@ -1104,7 +1101,7 @@ namespace DSExamCoreUI
                     }
                 }
 
-                existingDoc = dsApp.OpenDocument2(CopiedDwgPath[index], dsi.dsDocumentOpenOption_e.dsDocumentOpen_Default, dsi.dsEncoding_e.dsEncoding_Default);
+                existingDoc = dsApp.OpenDocument2(copiedDwgPaths[index], dsi.dsDocumentOpenOption_e.dsDocumentOpen_Default, dsi.dsEncoding_e.dsEncoding_Default);
                 // Stamping and saving happen only after a fresh copy. That way ResponseFileCDChk
                 // records that the working file carries the exam tag.
                 if (isFileCopied )
@@ -1201,12 +1198,12 @@ namespace DSExamCoreUI
 
                 if (activeDoc != null)
                 {
-                    QuestionParent existingDoc = lstOfQuestionObjs.FirstOrDefault(q => q.QuesDocDataObj != null && q.QuesDocDataObj.Document == activeDoc);
+                    QuestionParent activeQuestion = lstOfQuestionObjs.FirstOrDefault(q => q.QuesDocDataObj != null && q.QuesDocDataObj.Document == activeDoc);
 
-                    if (existingDoc != null)
+                    if (activeQuestion != null)
                     {
                         enableSaveBtn = activeDoc.IsDirty();
-                        ActiveDocumentChanged?.Invoke(existingDoc.QuesDocDataObj.QuesNo);
+                        ActiveDocumentChanged?.Invoke(activeQuestion.QuesDocDataObj.QuesNo);
                     }
                     else
                     {
@@ -1217,13 +1214,13 @@ namespace DSExamCoreUI
         }
 
        
-        private void OnDocumentModified(bool flag)
+        private void OnDocumentModified(bool isModified)
         {
             if (currentQuestion?.QuesDocDataObj != null && currentQuestion.QuesDocDataObj.Document != null)
             {
-                currentQuestion.QuesDocDataObj.IsDocDirty = flag;
+                currentQuestion.QuesDocDataObj.IsDocDirty = isModified;
             }
-            DocumentModified?.Invoke(flag);
+            DocumentModified?.Invoke(isModified);
         }
 
         /// <summary>
@@ -1242,7 +1239,6 @@ namespace DSExamCoreUI
             if (existingDoc != null && !Path.GetExtension(docName).Equals(".ds$") && existingDoc.DocPath != strFileName)
             {
                 MessageBox.Show("The file name or path is invalid. Redirecting to a valid location.", "Save Operation Adjusted", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                strFileName = existingDoc.DocPath;
                 dsi.dsDocumentSaveError_e dsDocSaveErr;
                 activeDoc.SaveAs2(existingDoc.DocPath, dsi.dsDocumentSaveAsOption_e.dsDocumentSaveAs_Default, true, out dsDocSaveErr);
             }
@@ -1284,7 +1280,6 @@ namespace DSExamCoreUI
 
         private void OnProfileChanged(object sender, FileSystemEventArgs e)
         {
-            string changeType = e.ChangeType.ToString();
             OnDocumentModified(true);
         }
 
@@ -1420,19 +1415,19 @@ namespace DSExamCoreUI
                 if (!Directory.Exists(resultDir))
                     return;
 
-                string[] filesInInputDir = Directory.GetFiles(examTempDir, "*.log");
-                string copiedLoggerFilePath = Path.Combine(resultDir, Path.GetFileName(filesInInputDir[0]));
-                File.Copy(filesInInputDir[0], copiedLoggerFilePath, true);
+                string[] logFiles = Directory.GetFiles(examTempDir, "*.log");
+                string copiedLoggerFilePath = Path.Combine(resultDir, Path.GetFileName(logFiles[0]));
+                File.Copy(logFiles[0], copiedLoggerFilePath, true);
                 EncryptLoggerFile(copiedLoggerFilePath);
 
-                resultZipDir = Path.Combine(examTempDir, Path.GetFileName(resultDir) + ".zip");
+                resultZipPath = Path.Combine(examTempDir, Path.GetFileName(resultDir) + ".zip");
 
-                if (File.Exists(resultZipDir))
+                if (File.Exists(resultZipPath))
                 {
-                    File.Delete(resultZipDir);
+                    File.Delete(resultZipPath);
                 }
 
-                ZipFile.CreateFromDirectory(resultDir, resultZipDir);
+                ZipFile.CreateFromDirectory(resultDir, resultZipPath);
                 Logger.Log("Zip File created");
             }
             catch (Exception ex)
@@ -1449,12 +1444,12 @@ namespace DSExamCoreUI
 
             try
             {
-                if (string.IsNullOrEmpty(resultZipDir))
+                if (string.IsNullOrEmpty(resultZipPath))
                 {
-                    resultZipDir = Path.Combine(examTempDir, Path.GetFileName(resultDir) + ".zip");
+                    resultZipPath = Path.Combine(examTempDir, Path.GetFileName(resultDir) + ".zip");
                 }
 
-                if (!File.Exists(resultZipDir))
+                if (!File.Exists(resultZipPath))
                 {
                     LastErrorMsg = "No ZIP file is available for download. Please create a ZIP file first.";
                     success = false;
@@ -1476,7 +1471,7 @@ namespace DSExamCoreUI
                         // blocks reuse of this package.
                         using (WebClient webClient = new WebClient())
                         {
-                            webClient.DownloadFile(resultZipDir, destinationZipFile);
+                            webClient.DownloadFile(resultZipPath, destinationZipFile);
                             success = true;
                             downloadPath = destinationZipFile;
                             SetNdSaveAppSettingPropColl("PastSessionId", examId);
@@ -1631,16 +1626,16 @@ namespace DSExamCoreUI
 
         public string GetAppSettingpro(string propName, bool isFixed)
         {
-            string sessionId = String.Empty;
+            string propVal = String.Empty;
             if (isFixed)
             {
-                sessionId= ExamFixed.Default[propName].ToString();
+                propVal= ExamFixed.Default[propName].ToString();
             }
             else
             {
-                sessionId = ExamVariable.Default[propName].ToString();
+                propVal = ExamVariable.Default[propName].ToString();
             }
-            return sessionId;
+            return propVal;
         }
 
         public StringCollection GetAppSettingPropColl(string propName)
@@ -1663,19 +1658,19 @@ namespace DSExamCoreUI
             ExamVariable.Default.Save();
         }
 
-        private static void CheckNdCreateDir(string inputFilesDir, bool bForceDlt)
+        private static void CheckNdCreateDir(string dirPath, bool bForceDlt)
         {
-            if (Directory.Exists(inputFilesDir))
+            if (Directory.Exists(dirPath))
             {
                 if (bForceDlt)
                 {
-                    Directory.Delete(inputFilesDir, true);
-                    Directory.CreateDirectory(inputFilesDir);
+                    Directory.Delete(dirPath, true);
+                    Directory.CreateDirectory(dirPath);
                 }
             }
             else
             {
-                Directory.CreateDirectory(inputFilesDir);
+                Directory.CreateDirectory(dirPath);
             }
         }
 
@@ -1721,8 +1716,7 @@ namespace DSExamCoreUI
 
         public string GetFileText(string inputPath, string fileType)
         {
-            string filePath = inputPath;
-            return File.ReadAllText(filePath);
+            return File.ReadAllText(inputPath);
         }
 
         /// <summary>
@@ -1731,13 +1725,13 @@ namespace DSExamCoreUI
         /// </summary>
         public bool preValidate(int quesNo = -1)
         {
-            bool flag = true;
+            bool canValidate = true;
             if(BlockEditModeCheck(quesNo))
             {
                 Logger.Log("Validation attempted in Block Edit/Edit Component mode");
-                flag = false;
+                canValidate = false;
             }
-            return flag;
+            return canValidate;
         }
 
         private bool BlockEditModeCheck(int quesNo = -1)
@@ -1887,8 +1881,8 @@ namespace DSExamCoreUI
                 }
             }
 
-            userIp.ForcedValidatedQuestions = forcedValidationList.Select(q => q.ToString()).ToArray();
-            userIp.ClosedDocumentsQuestions = closedDocuments.Select(q => q.ToString()).ToArray();
+            userIp.ForcedValidatedQuestions = forcedValidationList.ToArray();
+            userIp.ClosedDocumentsQuestions = closedDocuments.ToArray();
             UserInputPath = Path.Combine(examTempDir, "UserInput.json");
             WriteJsonFile(UserInputPath, userIp);
             Logger.Log("ForcedValidation Done");
@@ -1937,8 +1931,8 @@ namespace DSExamCoreUI
 
         public ResponseStatus GetCurrentStatusOfQ(int quesNo)
         {
-            var lstResponse = lstOfQuestionObjs[quesNo].splitJsonObj.Response;
-            return lstResponse.ResStatus;
+            var response = lstOfQuestionObjs[quesNo].splitJsonObj.Response;
+            return response.ResStatus;
         }
 
         /// <summary>
@@ -1999,11 +1993,11 @@ namespace DSExamCoreUI
             for (int i = 0; i < lstOfQuestionObjs.Count; i++)
             {
                 var queObj = lstOfQuestionObjs[i];
-                string respFileData = CombineWithinDir(responseDir, queObj.splitJsonObj.SplitQuestion.QuesID + "_Res.json");
+                string respFilePath = CombineWithinDir(responseDir, queObj.splitJsonObj.SplitQuestion.QuesID + "_Res.json");
 
-                if (File.Exists(respFileData))
+                if (File.Exists(respFilePath))
                 {
-                    queObj.splitJsonObj.Response = GetEncryptedJsonObjFromFile<Response>(respFileData);
+                    queObj.splitJsonObj.Response = GetEncryptedJsonObjFromFile<Response>(respFilePath);
                 }
             }
         }
@@ -2208,9 +2202,9 @@ namespace DSExamCoreUI
                     if (!string.IsNullOrEmpty(orignalConfigMapPath) && File.Exists(orignalConfigMapPath))
                     {
                         string cfgMapName = Path.GetFileName(orignalConfigMapPath);
-                        String destFolder = Path.Combine(resultDir, "Res" + cfgMapName);
+                        String destFilePath = Path.Combine(resultDir, "Res" + cfgMapName);
 
-                        if (CopyFile(orignalConfigMapPath, destFolder))
+                        if (CopyFile(orignalConfigMapPath, destFilePath))
                         {
                             // File copy was successful
                             Logger.Log("Copied exam print .map file to result directory.");
@@ -2453,25 +2447,25 @@ namespace DSExamCoreUI
 
         }
         #endregion
-        private void OnAppOptionBoolChanged(dsi.dsApplicationOptionBool_e cmdOptB)
+        private void OnAppOptionBoolChanged(dsi.dsApplicationOptionBool_e option)
         {
             OnDocumentModified(true);
         }
 
-        private void OnAppOptionDoubleChanged(dsi.dsApplicationOptionDouble_e cmdOptB)
+        private void OnAppOptionDoubleChanged(dsi.dsApplicationOptionDouble_e option)
         {
             OnDocumentModified(true);
         }
-        private void OnAppOptionInt16Changed(dsi.dsApplicationOptionInt16_e cmdOptB)
+        private void OnAppOptionInt16Changed(dsi.dsApplicationOptionInt16_e option)
         {
             OnDocumentModified(true);
         }
-        private void OnAppOptionInt32Changed(dsi.dsApplicationOptionInt32_e cmdOptB)
+        private void OnAppOptionInt32Changed(dsi.dsApplicationOptionInt32_e option)
         {
             OnDocumentModified(true);
         }
 
-        private void OnAppOptionStringChanged(dsi.dsApplicationOptionString_e cmdOptB)
+        private void OnAppOptionStringChanged(dsi.dsApplicationOptionString_e option)
         {
             OnDocumentModified(true);
         }

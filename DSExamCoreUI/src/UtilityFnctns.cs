@@ -59,22 +59,22 @@ namespace DSExamCoreUI
             }
             XmlDocument xDoc = new XmlDocument();
             xDoc.Load(filePathConfig);
-            string fileName = Path.GetFileNameWithoutExtension(filename);
+            string configName = Path.GetFileNameWithoutExtension(filename);
             // Throws NullReferenceException if the PrintSettings or Configs element is missing.
             foreach (XmlNode xNode in xDoc.SelectSingleNode("PrintSettings").SelectSingleNode("Configs").SelectNodes("Config"))
             {
                 string fileLocation = xNode.Attributes["Name"]?.Value;
                 // Compares only the file name part of each entry without its extension, ignoring
                 // case, and stops at the first match.
-                if (string.Equals(Path.GetFileNameWithoutExtension(fileLocation), fileName, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(Path.GetFileNameWithoutExtension(fileLocation), configName, StringComparison.OrdinalIgnoreCase))
                 {
                     // Relative entries resolve against the Print Settings folder; an entry that
                     // exists as given is kept unchanged.
                     if (!File.Exists(fileLocation))
                     {
-                        string userDataPath;
-                        GetPrintSettPath(out userDataPath);
-                        fileLocation = Path.Combine(userDataPath, fileLocation);
+                        string printSettingsPath;
+                        GetPrintSettPath(out printSettingsPath);
+                        fileLocation = Path.Combine(printSettingsPath, fileLocation);
                     }
                     configFilePath = fileLocation;
                     break;
