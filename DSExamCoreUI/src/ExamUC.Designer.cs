@@ -826,7 +826,7 @@ namespace DSExamCoreUI
             this.tabControl_image.SelectedIndex = 0;
             this.tabControl_image.Size = new System.Drawing.Size(252, 122);
             this.tabControl_image.TabIndex = 16;
-            this.tabControl_image.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+            this.tabControl_image.SelectedIndexChanged += new System.EventHandler(this.tabControl_image_SelectedIndexChanged);
             // 
             // tabPage1
             // 

@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Collections.Specialized;
-using X = System.Windows.Forms.DataVisualization.Charting;
+using Charting = System.Windows.Forms.DataVisualization.Charting;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using Clipboard = System.Windows.Forms.Clipboard;
@@ -30,7 +30,7 @@ namespace DSExamCoreUI
         private int counter;
         private DraftSight.Interop.dsAutomation.Application App;
         private StartCoreCls strtCoreCls;
-        private DraftSight.Interop.dsAutomation.ProfileManager dsProfileManager1 = null;
+        private DraftSight.Interop.dsAutomation.ProfileManager dsProfileManager = null;
         private RadioButton activeCheckedRBtn = null;
         private RadioButton[] QuestionRBtn;
         public event Action<bool> EnableCloseBtnEvnt;
@@ -62,7 +62,7 @@ namespace DSExamCoreUI
             // creates strtCoreCls, which InitializeSettings needs, so the two cannot swap.
             InitializeComponent(); //Initializes the UI components,
             GetAllRadioButtons(this.tblLayout_DynamicQues); //to get the NumOfQuestions radio buttons in the UI
-            initialize(App); // initialize the timer and assigns the DraftSight instance
+            initialize(App); // assigns the DraftSight instance and creates strtCoreCls
             InitializeSettings(); // initialize the settings of last session
             setRestartExamBtn();
         }
@@ -131,7 +131,7 @@ namespace DSExamCoreUI
         public void initialize(DraftSight.Interop.dsAutomation.Application App)
         {
             this.App = App; //Assigning DS Application instance for other use to DS Application                 
-            this.dsProfileManager1 = App.GetProfileManager();
+            this.dsProfileManager = App.GetProfileManager();
             this.strtCoreCls = new StartCoreCls(App);
             this.label6.Visible = true; //Used to fill the space and prevent the button from jumping UI.
             SetToolTips();
@@ -175,7 +175,6 @@ namespace DSExamCoreUI
             // Uninstall instructions are offered only when at least one past session ID is stored.
             StringCollection strCollection = strtCoreCls.GetAppSettingPropColl("PastSessionId");
             SetToExamInstruction(true);
-            //Setting Upload and Reset button state.
             if (strCollection != null && strCollection.Count >= 1)
             {
                 UninstallInsBtn.Visible = true;
@@ -208,7 +207,7 @@ namespace DSExamCoreUI
                 EnableCloseBtnEvnt(false);
                 LoadSavedTime();
                 // Retrieve the current active profile
-                string CurrActiveProfile = dsProfileManager1.GetActiveProfile(); 
+                string CurrActiveProfile = dsProfileManager.GetActiveProfile(); 
                 // Retrieve the last used profile
                 string LastActiveProfile = strtCoreCls.GetAppSettingpro("ExamFolderName", false);
 
@@ -241,7 +240,7 @@ namespace DSExamCoreUI
                     if (exmStatus == ExamStatus.submitted)
                     {
                         // For a submitted exam the saved time, loaded above, is shown as time taken.
-                        strtCoreCls.EvaluateSubmitParameter(LastActiveProfile); // Resets the responses in the storage if not done already
+                        strtCoreCls.EvaluateSubmitParameter(LastActiveProfile); // restores the session and folders of the submitted exam
                         UpdateTimerOnEnd();
                     }
                 }
@@ -274,10 +273,10 @@ namespace DSExamCoreUI
         {           
             // counter counts elapsed seconds. For example, counter 3300 gives 300 seconds left,
             // shown as "05:00". The value is clamped at 00:00 once counter passes maxSeconds.
-            Int32 ticks = maxSeconds - counter;
-            ticks = ticks >= 0 ? ticks : 0;
-            int minutes = ticks / 60;
-            int seconds = ticks % 60;
+            int secondsLeft = maxSeconds - counter;
+            secondsLeft = secondsLeft >= 0 ? secondsLeft : 0;
+            int minutes = secondsLeft / 60;
+            int seconds = secondsLeft % 60;
             lbl_timer.Text = String.Format("Time: {0:D2}:{1:D2} Min Left", minutes, seconds);
             Lbl_TimeTaken.Text = String.Format("Time Left: {0:D2}:{1:D2} Min", minutes, seconds);
             // Thresholds use whole minutes: 04:59 and below is red, and 09:59 down to 05:00 is
@@ -649,7 +648,7 @@ namespace DSExamCoreUI
             BtStart.Text = "Start Exam";
             BtnReset.Enabled = false;
             BtnReset.Visible = false;
-            lbl_Path.Text = " "; // since caption label is not Visible , taking the directory name created
+            lbl_Path.Text = " ";
             lbl_Path.Visible = false;
             // Only the in-memory status is reset here. The stored values are reset by
             // SetAppPropToDefault above.
@@ -715,7 +714,7 @@ namespace DSExamCoreUI
                 rbtn.Cursor = Cursors.WaitCursor;
                 string[] imgPath = Array.Empty<string>();
                 activeCheckedRBtn = rbtn;
-                int qInd = int.Parse(rbtn.Text.ToString());
+                int qInd = int.Parse(rbtn.Text);
                 Logger.Log($"Radio Button Checked for Question {qInd}");
                 // CurrQue stores the 1-based question number, so a reopened exam returns to this
                 // question.
@@ -875,8 +874,7 @@ namespace DSExamCoreUI
         /// <param name="parent"></param>
         private void GetAllRadioButtons(Control parent)
         {
-            var RBtnCollection = parent.Controls.OfType<RadioButton>().ToList();
-            QuestionRBtn = RBtnCollection.ToArray();
+            QuestionRBtn = parent.Controls.OfType<RadioButton>().ToArray();
             // This is a string sort, so "10" comes before "2". UpdateRadioButtons later replaces
             // this array with one in numeric order.
             QuestionRBtn = QuestionRBtn.OrderBy(rb => rb.Text).ToArray<RadioButton>();
@@ -1013,15 +1011,15 @@ namespace DSExamCoreUI
         }       
         private void PIChart_Load()
         {
-            this.chart1.Series[0].ChartType = X.SeriesChartType.Doughnut;            
-            foreach (X.ChartArea area in chart1.ChartAreas)
+            this.chart1.Series[0].ChartType = Charting.SeriesChartType.Doughnut;            
+            foreach (Charting.ChartArea area in chart1.ChartAreas)
             {
                 area.BackColor = SystemColors.Control; 
             }
             this.chart1.Series[0].Points.Clear();
             // The counts come from GetStatusdetails, with true passed only once the exam is
             // submitted.
-            var statusdetails = strtCoreCls.GetStatusdetails(exmStatus == ExamStatus.submitted ? true : false);
+            var statusdetails = strtCoreCls.GetStatusdetails(exmStatus == ExamStatus.submitted);
             Font original = this.chart1.Font;
             Font larger = new Font(original.FontFamily, original.Size + 2, original.Style);
 
@@ -1032,7 +1030,7 @@ namespace DSExamCoreUI
                 // Each status's integer value indexes the count list. A missing count shows as 0.
                 int value = statusKey < statusdetails.Count ? statusdetails[statusKey] : 0;
 
-                X.DataPoint point = new X.DataPoint();
+                Charting.DataPoint point = new Charting.DataPoint();
                 point.SetValueXY(kv.Key.ToString(), value);
                 point.Color = kv.Value;
                 point.LegendText = kv.Key.ToString();
@@ -1045,11 +1043,11 @@ namespace DSExamCoreUI
             }
             this.chart1.Series[0].BorderWidth = 1;                       // border to the donut chart.
             this.chart1.Series[0].BorderColor = Color.Black;
-            this.chart1.Legends["Legend1"].Docking = X.Docking.Left;             // Legend on left side of chart.
+            this.chart1.Legends["Legend1"].Docking = Charting.Docking.Left;             // Legend on left side of chart.
             this.chart1.Legends["Legend1"].Alignment = StringAlignment.Center;  // Legend is center aligned.
             this.chart1.Legends["Legend1"].BackColor = SystemColors.Control;
             // With no palette, the colours set on each point from statusColors are the ones drawn.
-            this.chart1.Palette = X.ChartColorPalette.None;
+            this.chart1.Palette = Charting.ChartColorPalette.None;
 
         }
 
@@ -1078,8 +1076,8 @@ namespace DSExamCoreUI
             if (radioButton.Checked)
             {
                 ControlPaint.DrawBorder(e.Graphics, radioButton.ClientRectangle,
-                  Color.Black, 3, ButtonBorderStyle.Solid,  // top
                   Color.Black, 3, ButtonBorderStyle.Solid,  // left
+                  Color.Black, 3, ButtonBorderStyle.Solid,  // top
                   Color.Black, 3, ButtonBorderStyle.Solid,  // right
                   Color.Black, 3, ButtonBorderStyle.Solid); // bottom
             }
@@ -1090,11 +1088,10 @@ namespace DSExamCoreUI
         public void OpenImageDialog(object sender, EventArgs e) //To open the click image in a new form
         {
             PictureBox picBox = sender as PictureBox;
-            PictureBox pi = picBox;
-            if (picBox != null && pi.Image != null)
+            if (picBox != null && picBox.Image != null)
             {
                 Logger.Log("Image Dialog Opened");
-                ImageDlg dlg = new ImageDlg(pi.Image);
+                ImageDlg dlg = new ImageDlg(picBox.Image);
                 dlg.ShowDialog();
             }
         }
@@ -1119,7 +1116,6 @@ namespace DSExamCoreUI
                 }
                 else if (exmStatus == ExamStatus.summary)
                 {
-                    // all the modified documents that is not validated, will be prompt's to validate 
                     UpdateRadioButtons(strtCoreCls.noOfQuestion);
                     SetActiveQNdRBtnClr();
                     ControlOnEnd();                    
@@ -1526,7 +1522,7 @@ namespace DSExamCoreUI
             lbl_img.Visible = false;
         }
 
-        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        private void tabControl_image_SelectedIndexChanged(object sender, EventArgs e)
         {
             lbl_img.Text = (tabControl_image.SelectedTab != null ) ? tabControl_image.SelectedTab.Text : string.Empty;
         }
