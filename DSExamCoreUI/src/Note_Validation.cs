@@ -128,7 +128,7 @@ namespace DSExamCoreUI
             GetNoteOps(customData);
             if (dsNote != null)
             {
-                val = (bool)dsNote.Erased;
+                val = dsNote.Erased;
                 // bool.ToString gives "True" or "False", so an expected "true" or "FALSE" also
                 // matches, but "1" never does.
                 valMatch = (string.Equals(val.ToString(), matchValue, StringComparison.OrdinalIgnoreCase));
@@ -355,7 +355,7 @@ namespace DSExamCoreUI
         /// This overload takes three coordinates and compares the note's X, Y and Z position. All
         /// three must be exactly equal, and any coordinate that fails to parse counts as 0.
         /// </summary>
-        private bool CheckForNoteWidth(string matchValueX, string matchValueY, string matchValueZ, string customData)
+        private bool CheckForNotePosition(string matchValueX, string matchValueY, string matchValueZ, string customData)
         {
             bool valMatch = false;
             double valX = 0.0, valY = 0.0, valZ = 0.0;

@@ -271,7 +271,7 @@ namespace DSExamCoreUI
                 for (var i = 0; i < circObjectArr.Length; i++)
                 {
                     // The entity type is compared as a raw int here, not as an enum value.
-                    if (circEntityTypeArr[i] == 22)
+                    if (circEntityTypeArr[i] == (int)dsObjectType_e.dsCircleType)
                     {
                         ((Circle)circObjectArr[i]).GetCenter(out double X, out double Y, out double Z);
                         centerPts.Add(new _Point(X, Y, Z));
@@ -361,8 +361,8 @@ namespace DSExamCoreUI
         /// </summary>
         private bool CheckForOrdinateDimension(string customData)
         {
-            List<_Point> laserCircleCirclePts = null;
-            List<bool> diffArray = null;
+            List<_Point> cornerPts = null;
+            List<bool> cornerClaimed = null;
             
             object[] portProfileCurve = GetObjByCstmData(dsObjectType_e.dsPolyLineType, customData);
             if (portProfileCurve == null || portProfileCurve.Length == 0)
@@ -374,18 +374,16 @@ namespace DSExamCoreUI
             {
                 isPortProfileMissing = false;
 
-                PolyLine portprofilePolyLine = (PolyLine)portProfileCobjetItem;
-
                 // Uses the corners stored by CheckCCSOrigin. If that check never reached the
                 // vertices, this returns false.
-                laserCircleCirclePts = portCrnrPts?.ToList();
-                if (laserCircleCirclePts == null)
+                cornerPts = portCrnrPts?.ToList();
+                if (cornerPts == null)
                 {
                     return false;
                 }
                 // One flag per corner records whether that corner has already been claimed by a
                 // dimension.
-                diffArray = Enumerable.Repeat(false, laserCircleCirclePts.Count).ToList();
+                cornerClaimed = Enumerable.Repeat(false, cornerPts.Count).ToList();
 
                 int dimCount = 0;
                 PrepareSelectionFilter(new[] { dsObjectType_e.dsOrdinateDimensionType });
@@ -406,19 +404,19 @@ namespace DSExamCoreUI
 
                             // One matching coordinate is enough. A dimension at X=0 on any Y
                             // matches a corner at X=0.
-                            var ptIndex = laserCircleCirclePts.FindIndex((_Point p) => !diffArray[laserCircleCirclePts.IndexOf(p)] && (
+                            var ptIndex = cornerPts.FindIndex((_Point p) => !cornerClaimed[cornerPts.IndexOf(p)] && (
                              Math.Abs(p.X -X) <= diffConstant ||
                             Math.Abs(p.Y - Y) <= diffConstant ));
                             if(ptIndex!=-1)
                             {
-                                diffArray[ptIndex] = true;
+                                cornerClaimed[ptIndex] = true;
                                 dimCount++;
                             }
                         }
                     }
                 }
                 Logger.Log($"Ordinate Dimension Check : Ordinate Dimension Count {dimCount} on Port Profile", true);
-                if (dimCount >= laserCircleCirclePts.Count)
+                if (dimCount >= cornerPts.Count)
                 {
                     return true;
                 }
@@ -546,7 +544,7 @@ namespace DSExamCoreUI
                 //find the bunch
                 for (var i = 0; i < circObjectArr.Length; i++)
                 {
-                    if (circEntityTypeArr[i] == 22)
+                    if (circEntityTypeArr[i] == (int)dsObjectType_e.dsCircleType)
                     {
                         ((Circle)circObjectArr[i]).GetCenter(out double X, out double Y, out double Z);
                         centerPts.Add(new _Point(X,Y,Z));

@@ -36,7 +36,7 @@ namespace DSExamCoreUI
             checkCorrectAnswer = new bool[responseValidationArray.Length];
 
             // The results array is sized from the response list but indexed by validation
-            // position, so both lists must be the same length and in the same order.
+            // position, so both lists must be the same length.
             for (int validnCount = 0; validnCount < splitJsonObj.SplitQuestion.Validation.Length; validnCount++)
             {
                 Validation validn = splitJsonObj.SplitQuestion.Validation[validnCount];
@@ -265,9 +265,9 @@ namespace DSExamCoreUI
                 {
                     // Answers are in inches and the stored offset is in millimetres. For example,
                     // 0.5 in becomes 12.7 mm, which must lie within 0.001 of the stored x value.
-                    xInInches = xInInches * 25.4;
-                    yInInches = yInInches * 25.4;
-                    if (Math.Abs(xInInches - xVal) <= diffConstant && Math.Abs(yInInches - yVal) <= diffConstant)
+                    double xInMm = xInInches * 25.4;
+                    double yInMm = yInInches * 25.4;
+                    if (Math.Abs(xInMm - xVal) <= diffConstant && Math.Abs(yInMm - yVal) <= diffConstant)
                     {
                         return true;
                     }

@@ -40,14 +40,13 @@ namespace DSExamCoreUI
                 if (validnItem.steps != null && validnItem.steps.Length != 0)
                 {
                     ResponseValidation Respvalidn;
-                    string SubPartID = validnItem.id;
                     // A dependent sub-part is graded only if the entry just before it passed. It
                     // reads index validnCount - 1, so a dependent entry cannot be first in the
                     // list.
-                    bool IndPart = CheckSubPart(SubPartID);
+                    bool isDependent = CheckSubPart(validnItem.id);
                     // A skipped dependent entry stays false, and its response IsCorrect is not set
                     // here.
-                    if (IndPart && !checkCorrectAnswer[validnCount - 1])
+                    if (isDependent && !checkCorrectAnswer[validnCount - 1])
                         continue;
 
                     // steps[0] picks the subject, steps[1] the option group, steps[2] the option,
@@ -922,11 +921,11 @@ namespace DSExamCoreUI
                 if (currValue.IsNamedColor())
                 {
                     keyColor = currValue.GetNamedColor();
-                    int expectedValue = (int)keyColor;
+                    int actualValue = (int)keyColor;
                     Logger.Log("Annotation Validation --> Text Color : " + keyColor.ToString(), true);
                     // The expected answer is the integer value of a dsNamedColor_e member, not its
                     // name.
-                    result = int.Parse(currectValue) == expectedValue;
+                    result = int.Parse(currectValue) == actualValue;
                 }
             }
 
@@ -943,9 +942,9 @@ namespace DSExamCoreUI
             {
                 // FillColor is read as a named color without first checking IsNamedColor.
                 dsNamedColor_e keyColor = dsDimensionStyleTextOptions.FillColor.GetNamedColor();
-                int expectedValue = (int)keyColor;
+                int actualValue = (int)keyColor;
                 Logger.Log("Annotation Validation --> Text Fill Color : " + keyColor.ToString(), true);
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -989,11 +988,9 @@ namespace DSExamCoreUI
             GetTextOps(customData);
             if (dsDimensionStyleTextOptions != null) {
                 currValue = dsDimensionStyleTextOptions.HorizontalPosition;
-                // Despite its name, expectedValue holds the drawing's value. The expected answer
-                // is correctValue, given as the enum's integer.
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 Logger.Log("Annotation Validation --> Text Horizontal Position : " + currValue.ToString(), true);
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
            
             return result;
@@ -1008,10 +1005,10 @@ namespace DSExamCoreUI
             if (dsDimensionStyleTextOptions != null) {
                 currValue = dsDimensionStyleTextOptions.VerticalPosition;
                 Logger.Log(String.Format("Annotation Validation --> Text Vertical Position : {0}" , currValue), true);
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 // Vertical position is graded by enum integer, so the answer must be a number
                 // string.
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1040,11 +1037,11 @@ namespace DSExamCoreUI
             GetTextOps(customData);
             if (dsDimensionStyleTextOptions != null) {
                 currValue = dsDimensionStyleTextOptions.Alignment;
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 Logger.Log("Annotation Validation --> Text Alignment : " + currValue.ToString(), true);
                 // Alignment is graded by enum integer, and int.Parse throws on non-numeric
                 // answers.
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1101,10 +1098,10 @@ namespace DSExamCoreUI
             GetAngularDimensionOps(customData);
             if (dsDimensionStyleAngularDimensionOptions != null) {
                 currValue = dsDimensionStyleAngularDimensionOptions.ArcLengthSymbols;
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 Logger.Log("Annotation Validation --> Arc Length Symbols : " + currValue.ToString(), true);
                 // Arc length symbols are graded by enum integer.
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1116,9 +1113,9 @@ namespace DSExamCoreUI
             GetAngularDimensionOps(customData);
             if (dsDimensionStyleAngularDimensionOptions != null) {
                 currValue = dsDimensionStyleAngularDimensionOptions.Format;
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 Logger.Log(String.Format("Annotation Validation --> Angular Dimension Format : {0}" ,currValue), true);
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1162,9 +1159,9 @@ namespace DSExamCoreUI
             if (dsDimensionStyleAngularDimensionOptions != null) {
                 currValue = dsDimensionStyleAngularDimensionOptions.Precision;
                 Logger.Log("Annotation Validation --> Angular Dimension Precision : " + currValue.ToString(), true);
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 // Angular precision is graded by the integer of dsUnitPrecision_e.
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1240,8 +1237,8 @@ namespace DSExamCoreUI
                 // ignored.
                 dsDimensionStyleRadialDiameterDimensionOptions.GetCenterMarkDisplay(out currValue, out wordValue);
                 Logger.Log("Annotation Validation --> Center Mark Display :" + currValue.ToString(), true);
-                int expectedValue = (int)currValue;
-                result = (int.Parse(currectValue) == expectedValue);
+                int actualValue = (int)currValue;
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1304,8 +1301,8 @@ namespace DSExamCoreUI
                 {
                     dsNamedColor_e keyColor = currValue.GetNamedColor();
                     Logger.Log(String.Format("Annotation Validation --> Dimension Line Color : {0}", keyColor), true);
-                    int expectedValue = (int)keyColor;
-                    result = int.Parse(currectValue) == expectedValue;
+                    int actualValue = (int)keyColor;
+                    result = int.Parse(currectValue) == actualValue;
                 }
             }
             return result;
@@ -1336,9 +1333,9 @@ namespace DSExamCoreUI
             if (dsDimensionStyleLineOptions != null) { 
                 currValue = dsDimensionStyleLineOptions.DimensionLineLineWeight;
                 Logger.Log("Annotation Validation --> Dimension Line Line Weight : " + currValue.ToString(), true);
-                int expectedValue = (int)currValue;
+                int actualValue = (int)currValue;
                 // Line weight is graded by the integer of dsLineWeight_e.
-                result = (int.Parse(currectValue) == expectedValue);
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }
@@ -1414,8 +1411,8 @@ namespace DSExamCoreUI
                 {
                     dsNamedColor_e keyColor = currValue.GetNamedColor();
                     Logger.Log("Annotation Validation --> Extension Line Color : " + keyColor.ToString(), true);
-                    int expectedValue = (int)keyColor;
-                    result = int.Parse(currectValue) == expectedValue;
+                    int actualValue = (int)keyColor;
+                    result = int.Parse(currectValue) == actualValue;
                 }
             }
             return result;
@@ -1445,8 +1442,8 @@ namespace DSExamCoreUI
             if(dsDimensionStyleLineOptions!=null){
                 currValue = dsDimensionStyleLineOptions.ExtensionLineLineWeight;
                 Logger.Log("Annotation Validation --> Extension Line LineWeight : " + currValue.ToString(), true);
-                int expectedValue = (int)currValue;
-                result = (int.Parse(currectValue) == expectedValue);
+                int actualValue = (int)currValue;
+                result = (int.Parse(currectValue) == actualValue);
             }
             return result;
         }

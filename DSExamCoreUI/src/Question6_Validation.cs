@@ -105,8 +105,7 @@ namespace DSExamCoreUI {
 					// entry.
 					if (!isSubpart || (isSubpart && checkCorrectAnswer[i - 1])) {
 
-						int num = 0;
-						string lowNameVal = validn.steps[num].ToLower().Trim();
+						string lowNameVal = validn.steps[0].ToLower().Trim();
 
 						switch (lowNameVal) {
 							case "applicationoptions":
@@ -142,7 +141,7 @@ namespace DSExamCoreUI {
 										val = validn.steps[1];
 									}
 
-									checkCorrectAnswer[i] = SubPart4(val);
+									checkCorrectAnswer[i] = CheckTableCellAlignment(val);
 									break;
 
 								}
@@ -305,12 +304,12 @@ namespace DSExamCoreUI {
 
 		private bool CheckEnblZoomWheel(string matchType, string matchValue) {
 
-			string value2 = "";
-			bool success = ReadPropertyFromProfile("variables", matchType, out value2);
+			string actualValue = "";
+			bool success = ReadPropertyFromProfile("variables", matchType, out actualValue);
 
-			Logger.Log("AppOps Validation --> Enable Zoom Wheel value: " + value2, true);
+			Logger.Log("AppOps Validation --> Enable Zoom Wheel value: " + actualValue, true);
 
-			if (success && matchValue == value2) {
+			if (success && matchValue == actualValue) {
 				return true;
 			}
 			return false;
@@ -409,10 +408,9 @@ namespace DSExamCoreUI {
 
 		/// <summary>
 		/// Passes when any table on the listed layers has the expected data-cell alignment. If no
-		/// table exists, or the alignment name is not in the enum, the result depends on
-		/// GetEnumInt.
+		/// table exists, or the alignment name is not in the enum, the result is false.
 		/// </summary>
-		private bool SubPart4(string alignmntVal) {
+		private bool CheckTableCellAlignment(string alignmntVal) {
 
 			int expectedAlignment = GetEnumInt(typeof(dsTableCellAlignment_e), alignmntVal);
 			string[] layerNames = GetLayerNames();
