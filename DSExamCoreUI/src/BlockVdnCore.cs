@@ -144,11 +144,11 @@ namespace DSExamCoreUI
 							blk.GetEntities(out object entityTypes, out object Entities);
 							if (entityTypes != null)
 							{
-								object[] entitynames = (object[])Entities;
+								object[] blockEntities = (object[])Entities;
 								dsObjectType_e[] etypes = (dsObjectType_e[])entityTypes;
 								for (int k = 0; k < etypes.Length; k++)
 								{
-									if (ContainsCustomData(entitynames[k], custDataCnt[0]))
+									if (ContainsCustomData(blockEntities[k], custDataCnt[0]))
 									{
 										enttCountInDwg++;
 									}
@@ -167,8 +167,8 @@ namespace DSExamCoreUI
 							checkTypes.Add(checkType);
 						}
 					}
-					object[] Obj = GetObjByCstmData(checkTypes, custDataCnt[0]);
-					enttCountInDwg += Obj.Length;
+					object[] taggedObjs = GetObjByCstmData(checkTypes, custDataCnt[0]);
+					enttCountInDwg += taggedObjs.Length;
 
 					if (enttCountInNotificationItem > enttCountInDwg)
 					{
@@ -322,14 +322,14 @@ namespace DSExamCoreUI
 		private bool CheckPositionOfBlockInst(string custData,object [] blockInsts)
 		{
 			bool instPosition = false;			
-			object[] Objpos = GetObjByCstmData(dsObjectType_e.dsPointType, custData);
-			if (Objpos == null || Objpos.Length == 0)
+			object[] refPoints = GetObjByCstmData(dsObjectType_e.dsPointType, custData);
+			if (refPoints == null || refPoints.Length == 0)
 			{
 				Logger.Log("BlockInst Position Check : Obj With Custom Data " + custData + " Not found",true);
 				return false;
 			}
 
-			IPoint refPoint = (IPoint)Objpos[0];
+			IPoint refPoint = (IPoint)refPoints[0];
 			refPoint.GetPosition(out double x1, out double y1, out double z1);
 			Logger.Log(String.Format("BlockInst Position Check : Ref Position x:{0} y:{1} z:{2}", x1, y1, z1),true);
 
@@ -372,7 +372,8 @@ namespace DSExamCoreUI
 			else
 			{
 				
-				// If enttCount does not parse, enttCountNum is 0, so only an empty block can pass.
+				// If enttCount does not parse, enttCountNum is 0, so only a block with no entities
+				// besides its attribute definitions can pass.
 				if (CheckBlockEntities(blockDefn, enttCountNum, customData, out lampenttInBlk))
 				{
 					result = true;
@@ -416,25 +417,25 @@ namespace DSExamCoreUI
 			block.GetEntities(out object entityTypes, out object Entities);
 			if (Entities != null)
 			{
-				object[] entitynames = (object[])Entities;
+				object[] blockEntities = (object[])Entities;
 				dsObjectType_e[] etypes = (dsObjectType_e[])entityTypes;
 				// Attribute definitions are excluded from the count; for example, 5 entities with
 				// 2 attribute definitions count as 3.
 				dsObjectType_e[] attrList = Array.FindAll(etypes, (type => type == dsObjectType_e.dsAttributeDefinitionType));
-				Logger.Log(String.Format("Block Entities Check : Entity Count in Block {0} is {1}",block?.GetName(), (entitynames.Length - attrList.Length)),true);
-				if ((entitynames.Length - attrList.Length) != entityCount)
+				Logger.Log(String.Format("Block Entities Check : Entity Count in Block {0} is {1}",block?.GetName(), (blockEntities.Length - attrList.Length)),true);
+				if ((blockEntities.Length - attrList.Length) != entityCount)
 				{
 					result = false;
 				}
 				// Check for Lamp Entities in blocks					
-				for (int j = 0; j < entitynames.Length; j++)
+				for (int j = 0; j < blockEntities.Length; j++)
 				{
 
 					if(etypes[j] != dsObjectType_e.dsAttributeDefinitionType)
 					{
 						// Every non-attribute entity in the block must carry the tag; a single
 						// untagged one fails the block.
-						if (ContainsCustomData(entitynames[j], custmData))
+						if (ContainsCustomData(blockEntities[j], custmData))
 						{
 							lampenttCountinBlk++;
 						}

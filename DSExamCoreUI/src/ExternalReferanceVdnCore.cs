@@ -10,22 +10,22 @@ namespace DSExamCoreUI
     class ExternalReferanceVdnCore : QuestionParent
     {
         object[] references;
-        EntityHelper en;
+        EntityHelper entityHelper;
         ExternalReference dsRef;
 
 
         #region Validation Methods
 
         /// <summary>
-        /// The active document and entity helper are captured once here. A document opened later is
-        /// not seen by this instance.
+        /// The entity helper is captured once here. The document is replaced by InitializeAllPointers
+        /// when the question's drawing is opened.
         /// </summary>
         public ExternalReferanceVdnCore(DraftSight.Interop.dsAutomation.Application app, SplitJSON splitJSON)
         {
             dsApp = app;
             splitJsonObj = splitJSON;
             dsDoc = (Document)app.GetActiveDocument();
-            en = dsApp.GetEntityHelper();
+            entityHelper = dsApp.GetEntityHelper();
         }
 
         
@@ -114,26 +114,26 @@ namespace DSExamCoreUI
                         BlockDefinition definition = (BlockDefinition)refItem.GetBlockDefinition();
                         if (definition != null)
                         {
-                            object[] roots = (object[])definition.GetBlockInstances();
-                            if (roots != null)
+                            object[] blockInsts = (object[])definition.GetBlockInstances();
+                            if (blockInsts != null)
                             {
 
-                                for (int j = 0; j < roots.Length; j++)
+                                for (int j = 0; j < blockInsts.Length; j++)
                                 {
 
 
                                     // Custom data is read under the "DraftSightExam" application
                                     // name. Its first string entry is the tag compared with the
                                     // expected value.
-                                    CustomData custData1 = (CustomData)en.GetCustomData(roots[j], "DraftSightExam");
+                                    CustomData instCustData = (CustomData)entityHelper.GetCustomData(blockInsts[j], "DraftSightExam");
 
-                                    if (custData1.GetDataCount() > 0)
+                                    if (instCustData.GetDataCount() > 0)
                                     {
-                                        string data1;
-                                        custData1.GetStringData(0, out data1);
-                                        Logger.Log("ExRef Filepath Check: ExRef Custom Data value:" + data1, true);
+                                        string instTag;
+                                        instCustData.GetStringData(0, out instTag);
+                                        Logger.Log("ExRef Filepath Check: ExRef Custom Data value:" + instTag, true);
                                         // One instance of this block carrying the tag is enough.
-                                        isCustDataCorrect |= String.Equals(custData, data1,StringComparison.OrdinalIgnoreCase);
+                                        isCustDataCorrect |= String.Equals(custData, instTag,StringComparison.OrdinalIgnoreCase);
                                     }
                                     else
                                     {
@@ -265,21 +265,21 @@ namespace DSExamCoreUI
                     BlockDefinition definition = (BlockDefinition)refItem.GetBlockDefinition();
                     if (definition != null)
                     {
-                        object[] array = (object[])definition.GetBlockInstances();
+                        object[] blockInsts = (object[])definition.GetBlockInstances();
 
-                        if (array != null)
+                        if (blockInsts != null)
                         {
-                            for (int i = 0; i < array.Length; i++)
+                            for (int i = 0; i < blockInsts.Length; i++)
                             {
 
-                                CustomData custData1 = (CustomData)this.en.GetCustomData(array[i], "DraftSightExam");
+                                CustomData instCustData = (CustomData)this.entityHelper.GetCustomData(blockInsts[i], "DraftSightExam");
 
-                                if (custData1.GetDataCount() > 0)
+                                if (instCustData.GetDataCount() > 0)
                                 {
-                                    string data1;
-                                    custData1.GetStringData(0, out data1);
-                                    Logger.Log("ExRef Custom Data value:" + data1, true);
-                                    checkCustomData = String.Equals(custData, data1,StringComparison.OrdinalIgnoreCase);
+                                    string instTag;
+                                    instCustData.GetStringData(0, out instTag);
+                                    Logger.Log("ExRef Custom Data value:" + instTag, true);
+                                    checkCustomData = String.Equals(custData, instTag,StringComparison.OrdinalIgnoreCase);
                                     // One matching instance is enough for this tag. The break
                                     // skips the rest of this block's instances.
                                     if (checkCustomData)

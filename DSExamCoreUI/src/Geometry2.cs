@@ -106,13 +106,13 @@ namespace DSExamCoreUI
         {
             int patIndex = Array.IndexOf(attrArray, "Patio");
             string side = string.Empty;
-            string dist_ = string.Empty;
+            string patioDist = string.Empty;
 
             if (patIndex != -1)
             {
                 string[] attrDetails = attrArray[patIndex + 1].Split(':');
                 side = attrDetails[0].Trim();
-                dist_ = attrDetails[1].Trim();
+                patioDist = attrDetails[1].Trim();
             }
 
             int roofIndex = Array.IndexOf(attrArray, "Roof");
@@ -127,7 +127,7 @@ namespace DSExamCoreUI
             }
             double Refx = 0, Refy = double.MinValue;
             double TreeDia = double.Parse(dia);
-            double Xdist = double.Parse(dist_);
+            double Xdist = double.Parse(patioDist);
             double Ydist = double.Parse(roofdist);
             string[] SplitCstmdata = cstmData.Split(',');
 
@@ -482,13 +482,13 @@ namespace DSExamCoreUI
             if (objsTypes != null)
             {
                 dsObjectType_e[] objTypes = (dsObjectType_e[])objsTypes;
-                var objArr1 = (object[])objs;
+                var arcObjs = (object[])objs;
 
                 for (int i = 0; i < objTypes.Length; i++)
                 {
                     if (objTypes[i] == dsObjectType_e.dsCircleArcType)
                     {
-                        CircleArc arc = (CircleArc)objArr1[i];
+                        CircleArc arc = (CircleArc)arcObjs[i];
                         _Point[] arcPtArr = this.getStartNdEndPointOfArc(arc);
                         Logger.Log($"Round Corner Check : ARC Corner Points x1:{arcPtArr[0].X} y1:{arcPtArr[0].Y} x2:{arcPtArr[1].X} y2:{arcPtArr[1].Y} and Radius:{arc.Radius}", true);
 
@@ -606,19 +606,19 @@ namespace DSExamCoreUI
             double x, y, z;
             arc.GetCenter(out x, out y, out z);
 
-            double sampleptx, sampleptY, sampleptz, sampleParam;
+            double startX, startY, startZ, sampleParam;
             object SampleDeriv1;
             object SampleDeriv2;
-            arc.EvaluateAtDistance(0d, out sampleptx, out sampleptY, out sampleptz, out sampleParam, out SampleDeriv1, out SampleDeriv2);
+            arc.EvaluateAtDistance(0d, out startX, out startY, out startZ, out sampleParam, out SampleDeriv1, out SampleDeriv2);
 
-            _Point firstpt = new _Point(sampleptx, sampleptY, 0);
+            _Point firstpt = new _Point(startX, startY, 0);
 
             double len = arc.GetLength();
 
-            double sampleptx1, sampleptY2, sampleptz3;
-            arc.EvaluateAtDistance(len, out sampleptx1, out sampleptY2, out sampleptz3, out sampleParam, out SampleDeriv1, out SampleDeriv2);
+            double endX, endY, endZ;
+            arc.EvaluateAtDistance(len, out endX, out endY, out endZ, out sampleParam, out SampleDeriv1, out SampleDeriv2);
 
-            _Point secondpt = new _Point(sampleptx1, sampleptY2, 0);
+            _Point secondpt = new _Point(endX, endY, 0);
 
             return new _Point[] { firstpt, secondpt };
         }

@@ -190,13 +190,13 @@ namespace DSExamCoreUI
                 return false;
             }
             // find the pentagon polyline sketch by its custom data
-            var arrDsbjtypes = GetObjByCstmData(dsObjectType_e.dsPolyLineType, parameters[index]);
-            if (arrDsbjtypes == null || arrDsbjtypes.Length == 0)
+            var gazeboObjs = GetObjByCstmData(dsObjectType_e.dsPolyLineType, parameters[index]);
+            if (gazeboObjs == null || gazeboObjs.Length == 0)
             {
                 Logger.Log("Geometry 3 Validation : Object With Custom Data " + parameters[index] + " Not Found", true);
                 return false;
             }
-            PolyLine pline = (PolyLine)arrDsbjtypes[0];
+            PolyLine pline = (PolyLine)gazeboObjs[0];
             if (pline != null)
             {
                 // get all the vertex of polyline pentagon
@@ -225,7 +225,7 @@ namespace DSExamCoreUI
         private bool CheckPositionOfTreeInstace(string CustData, string[] attr)
         {
             // isCorrect is never reset to false after a match, so one matching instance passes the
-            // whole check. A missing block definition on a later pass resets it to false, however.
+            // whole check. A missing block definition leaves it false.
             bool isCorrect = false;
             object[] instances = GetObjByCstmData(dsObjectType_e.dsBlockInstanceType, CustData);
             if (instances != null)
@@ -711,7 +711,7 @@ namespace DSExamCoreUI
                 var hatchPattern = dSHatch.GetHatchPattern();
                 if (hatchPattern != null)
                 {
-                    hatchPattern.GetHatchOrSolidData(out string patternName, out _, out _, out dsHatchPatternType_e patternType, out _);
+                    hatchPattern.GetHatchOrSolidData(out string patternName, out _, out _, out _, out _);
                     Logger.Log("HatchType Check --> Hatch Pattern :" + patternName, true);
                     if (string.Equals(patternName, ans, StringComparison.OrdinalIgnoreCase)) return true;
                 }
@@ -727,16 +727,16 @@ namespace DSExamCoreUI
         /// Sorts the vertices and takes their mean, the centre of a regular polygon such as the
         /// pentagon. The position argument is unused.
         /// </summary>
-        private bool GetPosition(_Point[] vertexOfHexagon, string position, out double xCenter, out double yCenter)
+        private bool GetPosition(_Point[] vertices, string position, out double xCenter, out double yCenter)
         {
             xCenter = 0;
             yCenter = 0;
-            if (vertexOfHexagon != null)
+            if (vertices != null)
             {
                 // This sorts the caller's array in place.
-                GetSortedArray(vertexOfHexagon);
-                xCenter = vertexOfHexagon.Average(v => v.X);
-                yCenter = vertexOfHexagon.Average(v => v.Y);
+                GetSortedArray(vertices);
+                xCenter = vertices.Average(v => v.X);
+                yCenter = vertices.Average(v => v.Y);
                 return true;
             }
 

@@ -128,7 +128,7 @@ namespace DSExamCoreUI
             GetNoteOps(customData);
             if (dsNote != null)
             {
-                val = dsNote.Erased;
+                val = (bool)dsNote.Erased;
                 // bool.ToString gives "True" or "False", so an expected "true" or "FALSE" also
                 // matches, but "1" never does.
                 valMatch = (string.Equals(val.ToString(), matchValue, StringComparison.OrdinalIgnoreCase));

@@ -103,9 +103,8 @@ namespace DSExamCoreUI
             {
                 DecryptSteps(splitJsonObj, 2);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string exmsg = ex.Message;
             }
         }
         #endregion
@@ -229,7 +228,6 @@ namespace DSExamCoreUI
         #region File Input Output Functions
         public void ReadObject(string filePath, out SplitJSON splitJsonObj)
         {
-            string baseNamespace = this.GetType().Namespace;
             var data = System.IO.File.ReadAllText(filePath);
             splitJsonObj = serializer.Deserialize<SplitJSON>(data);
         }
@@ -259,15 +257,14 @@ namespace DSExamCoreUI
         #endregion
 
 
-        #region Doc Related functions - SaveDocument(), ReCalculateFileName()
+        #region Doc Related functions - SaveDocument()
         /// <summary>
         /// After a successful save, the file at the document's current path is read back and stored
         /// as Base64, and the response is marked as seen.
         /// </summary>
         public void SaveDocument()
         {
-            int res = 0;
-            res = (int)dsDoc.Save();
+            int res = (int)dsDoc.Save();
 
             if (res == 0)
             {
